@@ -10,7 +10,6 @@ using Android.Graphics;
 using Android.Views.Animations;
 using AndroidHUD;
 using Timer = System.Timers.Timer;
-using EggsToGo.Android;
 
 namespace AppDemonstrator.Droid
 {
@@ -37,16 +36,16 @@ namespace AppDemonstrator.Droid
 		protected override void OnCreate (Bundle bundle)
 		{			
 			base.OnCreate (bundle);		
-			SetContentView (EasterEggDemonstrator.Droid.Resource.Layout.EvaluationScreen);
+			SetContentView (Resource.Layout.EvaluationScreen);
 
-			LinearLayout viewLayoutEvalScreen = FindViewById<LinearLayout> (EasterEggDemonstrator.Droid.Resource.Id.viewEvalScreen);		
+			LinearLayout viewLayoutEvalScreen = FindViewById<LinearLayout> (Resource.Id.viewEvalScreen);		
 			viewLayoutEvalScreen.SetBackgroundDrawable (Settings.BG_Dimm);
 			
-			ivCorrectIcon = FindViewById<ImageView> (EasterEggDemonstrator.Droid.Resource.Id.correctIcon);
-			ivWrongIcon = FindViewById<ImageView> (EasterEggDemonstrator.Droid.Resource.Id.wrongIcon);		
-			ivPointsIcon = FindViewById<ImageView> (EasterEggDemonstrator.Droid.Resource.Id.icPoints);
-			ivBonusIcon = FindViewById<ImageView> (EasterEggDemonstrator.Droid.Resource.Id.icBonus);
-			ivEule = FindViewById<ImageView> (EasterEggDemonstrator.Droid.Resource.Id.ivEule);
+			ivCorrectIcon = FindViewById<ImageView> (Resource.Id.correctIcon);
+			ivWrongIcon = FindViewById<ImageView> (Resource.Id.wrongIcon);		
+			ivPointsIcon = FindViewById<ImageView> (Resource.Id.icPoints);
+			ivBonusIcon = FindViewById<ImageView> (Resource.Id.icBonus);
+			ivEule = FindViewById<ImageView> (Resource.Id.ivEule);
 
 			// Missing extras default to 0. The mode then becomes whatever AppMode value 0 is, and
 			// zero answers give a zero factor.
@@ -59,15 +58,15 @@ namespace AppDemonstrator.Droid
 			if (correctAnswers > 0)
 				correctFactor = (float)correctAnswers / (float)totalQuestions;	
 			baseScore = (int)AppDemonstrator.Core.AppDemoManager.CalculateBaseScore (mode, correctAnswers);			
-			// The bonus is added on top later. Learning mode never adds one, so its total equals
+			// The bonus is added on top later. Learn mode never adds one, so its total equals
 			// the base score.
 			totalScore = baseScore;
 			
-			ivTrophy = FindViewById<ImageView> (EasterEggDemonstrator.Droid.Resource.Id.ivTrophy);
-			ivTimeIco = FindViewById<ImageView> (EasterEggDemonstrator.Droid.Resource.Id.ivTimeIco);
+			ivTrophy = FindViewById<ImageView> (Resource.Id.ivTrophy);
+			ivTimeIco = FindViewById<ImageView> (Resource.Id.ivTimeIco);
 			ivTimeIco.Visibility = ViewStates.Invisible;								
 				
-			if (mode == AppDemonstrator.Core.AppMode.MultiPlayer) {
+			if (mode == AppDemonstrator.Core.AppMode.TestMulti) {
 				// Stays up until the opponent reply callback dismisses it, on success and on
 				// failure alike.
 				pdPleaseWait = ProgressDialog.Show (this, "Warte auf Gegner...", "");
@@ -111,16 +110,16 @@ namespace AppDemonstrator.Droid
 							// More correct answers wins. On a tie, the shorter match duration wins
 							// and the time icon marks that the decision came from time.
 							if (correctAnswers > opponentCorrectAnswers)
-								ivTrophy.SetImageResource (EasterEggDemonstrator.Droid.Resource.Drawable.ic_Trophy);
+								ivTrophy.SetImageResource (Resource.Drawable.ic_Trophy);
 							else if (correctAnswers < opponentCorrectAnswers)
-								ivTrophy.SetImageResource (EasterEggDemonstrator.Droid.Resource.Drawable.ic_GreySkull);	
+								ivTrophy.SetImageResource (Resource.Drawable.ic_GreySkull);	
 							else {
 								if (matchDuration < opponentMatchDuration) {
 									ivTimeIco.Visibility = ViewStates.Visible;
-									ivTrophy.SetImageResource (EasterEggDemonstrator.Droid.Resource.Drawable.ic_Trophy);
+									ivTrophy.SetImageResource (Resource.Drawable.ic_Trophy);
 								} else {
 									// An equal duration on a tie also shows the skull.
-									ivTrophy.SetImageResource (EasterEggDemonstrator.Droid.Resource.Drawable.ic_GreySkull);							
+									ivTrophy.SetImageResource (Resource.Drawable.ic_GreySkull);							
 								}
 							}
 						});
@@ -136,7 +135,7 @@ namespace AppDemonstrator.Droid
 							tvTotalScore.Text = totalScore.ToString ();
 
 							ivTrophy.Visibility = ViewStates.Visible;							
-							ivTrophy.SetImageResource (EasterEggDemonstrator.Droid.Resource.Drawable.ic_Trophy);
+							ivTrophy.SetImageResource (Resource.Drawable.ic_Trophy);
 							
 							AndHUD.Shared.ShowToast (this, "Ihr Gegner reagiert nicht !", MaskType.Clear,  TimeSpan.FromSeconds (1.5), true);
 						});
@@ -144,50 +143,50 @@ namespace AppDemonstrator.Droid
 						AndHUD.Shared.ShowErrorWithStatus (this, "Es ist ein interner Fehler aufgetreten !", MaskType.Clear, TimeSpan.FromSeconds (1.5), null, null);
 					}
 				}, 25, 3);
-			} else if (mode == AppDemonstrator.Core.AppMode.TestSingleplayer) {
+			} else if (mode == AppDemonstrator.Core.AppMode.TestSingle) {
 				bonus = (int)AppDemonstrator.Core.AppDemoManager.CalculateBonus (mode, baseScore, correctAnswers);
 				totalScore += bonus;				
 				AppDemonstrator.Core.AppDemoManager.ThisPlayerInfo.Score += totalScore;
 			}
 			
-			// Every mode other than Learning and TestSingleplayer counts toward the multiplayer
+			// Every mode other than Learn and TestSingle counts toward the multiplayer
 			// statistics.
-			if (mode == AppDemonstrator.Core.AppMode.Learning) {
+			if (mode == AppDemonstrator.Core.AppMode.Learn) {
 				AppDemonstrator.Core.AppDemoManager.StatsLearn.TotalCorrectAnswers += correctAnswers;
-			} else if (mode == AppDemonstrator.Core.AppMode.TestSingleplayer) {
+			} else if (mode == AppDemonstrator.Core.AppMode.TestSingle) {
 				AppDemonstrator.Core.AppDemoManager.StatsTestSingle.TotalCorrectAnswers += correctAnswers;
 			} else {
 				AppDemonstrator.Core.AppDemoManager.StatsTestMulti.TotalCorrectAnswers += correctAnswers;
 			}
 		
-			TextView tvTotalAnswers = FindViewById<TextView> (EasterEggDemonstrator.Droid.Resource.Id.tvTotalAnswers);
+			TextView tvTotalAnswers = FindViewById<TextView> (Resource.Id.tvTotalAnswers);
 			tvTotalAnswers.Text = correctAnswers.ToString ();
 			// Each value starts hidden and is revealed by its animation's end handler or by the
 			// scale animation timeline below.
 			tvTotalAnswers.Visibility = ViewStates.Invisible;			
-			TextView tvCorrectAnswers = FindViewById<TextView> (EasterEggDemonstrator.Droid.Resource.Id.tvCorrectAnswers);
+			TextView tvCorrectAnswers = FindViewById<TextView> (Resource.Id.tvCorrectAnswers);
 			tvCorrectAnswers.Text = (totalQuestions - correctAnswers).ToString ();
 			tvCorrectAnswers.Visibility = ViewStates.Invisible;			
-			TextView tvPercentage = FindViewById<TextView> (EasterEggDemonstrator.Droid.Resource.Id.tvPercentage);
+			TextView tvPercentage = FindViewById<TextView> (Resource.Id.tvPercentage);
 			tvPercentage.Text = (int)Math.Round (correctFactor * 100) + "%";
 			tvPercentage.Visibility = ViewStates.Invisible;
-			TextView tvBaseScore = FindViewById<TextView> (EasterEggDemonstrator.Droid.Resource.Id.tvBaseScore);
+			TextView tvBaseScore = FindViewById<TextView> (Resource.Id.tvBaseScore);
 			tvBaseScore.Text = baseScore.ToString ();
 			tvBaseScore.Visibility = ViewStates.Invisible;
 
-			tvBonus = FindViewById<TextView> (EasterEggDemonstrator.Droid.Resource.Id.tvBonus);
+			tvBonus = FindViewById<TextView> (Resource.Id.tvBonus);
 			// The multiplayer bonus is not known yet, so a placeholder is shown until the opponent
 			// callback fills it in.
-			if (mode == AppDemonstrator.Core.AppMode.MultiPlayer)
+			if (mode == AppDemonstrator.Core.AppMode.TestMulti)
 				tvBonus.Text = "?";
 			else
 				tvBonus.Text = "+ " + bonus.ToString ();
 			tvBonus.Visibility = ViewStates.Invisible;
-			tvTotalScore = FindViewById<TextView> (EasterEggDemonstrator.Droid.Resource.Id.tvTotalScore);
+			tvTotalScore = FindViewById<TextView> (Resource.Id.tvTotalScore);
 			tvTotalScore.Text = totalScore.ToString ();
 			tvTotalScore.Visibility = ViewStates.Invisible;	
 
-			ImageView ivBarGreen = FindViewById<ImageView> (EasterEggDemonstrator.Droid.Resource.Id.barGreen);
+			ImageView ivBarGreen = FindViewById<ImageView> (Resource.Id.barGreen);
 			// Scales X from 0 to the correct fraction, anchored at the left edge. FillAfter keeps
 			// the final width after the animation ends.
 			scaleBarAnim1 = new ScaleAnimation (0f, correctFactor, 1f, 1f, Dimension.RelativeToSelf, 0f, Dimension.RelativeToSelf, 0f);
@@ -200,7 +199,7 @@ namespace AppDemonstrator.Droid
 			};
 			ivBarGreen.StartAnimation (scaleBarAnim1);						
 			
-			ImageView ivBarRed = FindViewById<ImageView> (EasterEggDemonstrator.Droid.Resource.Id.barRed);
+			ImageView ivBarRed = FindViewById<ImageView> (Resource.Id.barRed);
 			// The red bar fills the remainder of the same width, so the green and red fractions
 			// always sum to 1.
 			scaleBarAnim2 = new ScaleAnimation (0f, 1f - correctFactor, 1f, 1f, Dimension.RelativeToSelf, 0f, Dimension.RelativeToSelf, 0f);
@@ -216,27 +215,27 @@ namespace AppDemonstrator.Droid
 			};			
 			ivBarRed.StartAnimation (scaleBarAnim2);
 
-			scalePercentAnim = AnimationUtils.LoadAnimation (this, EasterEggDemonstrator.Droid.Resource.Animation.ScaleAnimation);
+			scalePercentAnim = AnimationUtils.LoadAnimation (this, Resource.Animation.ScaleAnimation);
 			scalePercentAnim.StartOffset = 2400;			
 			tvPercentage.StartAnimation (scalePercentAnim);
 			
-			if (mode != AppDemonstrator.Core.AppMode.Learning) {
-				scaleBaseAnim = AnimationUtils.LoadAnimation (this, EasterEggDemonstrator.Droid.Resource.Animation.ScaleAnimation);
+			if (mode != AppDemonstrator.Core.AppMode.Learn) {
+				scaleBaseAnim = AnimationUtils.LoadAnimation (this, Resource.Animation.ScaleAnimation);
 				scaleBaseAnim.StartOffset = 3400;			
 				tvBaseScore.StartAnimation (scaleBaseAnim);
-				scaleBonusAnim = AnimationUtils.LoadAnimation (this, EasterEggDemonstrator.Droid.Resource.Animation.ScaleAnimation);
+				scaleBonusAnim = AnimationUtils.LoadAnimation (this, Resource.Animation.ScaleAnimation);
 				scaleBonusAnim.StartOffset = 3400;				
 				tvBonus.StartAnimation (scaleBonusAnim);	
 				
-				scaleTotalAnim = AnimationUtils.LoadAnimation (this, EasterEggDemonstrator.Droid.Resource.Animation.ScaleAnimation);
+				scaleTotalAnim = AnimationUtils.LoadAnimation (this, Resource.Animation.ScaleAnimation);
 				scaleTotalAnim.StartOffset = 4400;					
 				tvTotalScore.StartAnimation (scaleTotalAnim);					
 			} else {		
-				// Learning mode has no score, so the bonus row is removed and the owl image is
+				// Learn mode has no score, so the bonus row is removed and the owl image is
 				// shown in its place.
-				LinearLayout ivBonusLayout = FindViewById<LinearLayout> (EasterEggDemonstrator.Droid.Resource.Id.icBonusLayout);
+				LinearLayout ivBonusLayout = FindViewById<LinearLayout> (Resource.Id.icBonusLayout);
 				ivBonusLayout.Visibility = ViewStates.Gone;
-				ImageView tvEule = FindViewById<ImageView> (EasterEggDemonstrator.Droid.Resource.Id.ivEule);
+				ImageView tvEule = FindViewById<ImageView> (Resource.Id.ivEule);
 				tvEule.Visibility = ViewStates.Visible;
 			}
 		}		

@@ -4,7 +4,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using Android.Preferences;
 using Android.Webkit;
 
 namespace AppDemonstrator.Droid
@@ -15,9 +14,9 @@ namespace AppDemonstrator.Droid
 		protected override void OnCreate (Bundle bundle)
 		{			
 			base.OnCreate (bundle);		
-			SetContentView (EasterEggDemonstrator.Droid.Resource.Layout.InfoScreen);
+			SetContentView (Resource.Layout.InfoScreen);
 
-			WebView wvInfo = FindViewById<WebView> (EasterEggDemonstrator.Droid.Resource.Id.infoScreenWeb);
+			WebView wvInfo = FindViewById<WebView> (Resource.Id.infoScreenWeb);
 			WebSettings webSettings = wvInfo.Settings;
 			// JavaScript is enabled for the bundled help page, which is loaded from the app's
 			// assets folder.

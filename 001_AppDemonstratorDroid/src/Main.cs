@@ -7,7 +7,6 @@ using Android.Views;
 using Android.Content;
 using Android.Content.PM;
 using Android.Webkit;
-using Android.Preferences;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 

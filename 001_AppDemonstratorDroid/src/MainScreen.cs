@@ -40,7 +40,7 @@ namespace AppDemonstrator.Droid
                 intent.PutExtra("Init", true);
                 // Mode goes as an int because intent extras cannot carry the enum. Receivers cast
                 // it back.
-                intent.PutExtra("Mode", (int)AppMode.QuickMode);
+                intent.PutExtra("Mode", (int)AppMode.Learn);
                 StartActivity(intent);
                 OverridePendingTransition(Resource.Animation.ScreenTransitionFadeIn, Resource.Animation.ScreenTransitionFadeOut);
             };
@@ -58,7 +58,7 @@ namespace AppDemonstrator.Droid
                 Intent intent = new Intent(this, typeof(TopicSelectionScreen));
                 // Career mode chooses topics before playing, and there is no countdown on that
                 // path.
-                intent.PutExtra("Mode", (int)AppMode.Singleplayer);
+                intent.PutExtra("Mode", (int)AppMode.TestSingle);
                 StartActivity(intent);
                 OverridePendingTransition(Resource.Animation.ScreenTransitionFadeIn, Resource.Animation.ScreenTransitionFadeOut);
             };

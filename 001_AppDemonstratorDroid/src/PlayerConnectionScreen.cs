@@ -191,7 +191,7 @@ namespace AppDemonstrator.Droid
 
 			if(AppDemoManager.ThisPlayerInfo.IsRegistered)
 			{
-				AppDemoManager.ThisPlayerInfo.Status = PlayerStatus.Online;
+				AppDemoManager.ThisPlayerInfo.Status = PlayerStatus.Available;
 				DisplayMyStatus();
 
 				NetworkingManager.Login((playerId) =>
@@ -431,7 +431,7 @@ namespace AppDemonstrator.Droid
 			// CountdownScreen reads "QuestionIds", "Init" and "Mode". Those key names must match.
 			gameIntent.PutExtra("QuestionIds", questionIds);
 			gameIntent.PutExtra("Init", true);
-			gameIntent.PutExtra("Mode", (int)PlayerMode.Multi);
+			gameIntent.PutExtra("Mode", (int)AppMode.TestMulti);
 
 			this.StartActivity(gameIntent);
 			this.OverridePendingTransition (Resource.Animation.fadein, Resource.Animation.fadeout);
@@ -443,7 +443,7 @@ namespace AppDemonstrator.Droid
 			{
 				ivMyStatus.SetImageResource(Resource.Drawable.offline);
 			}
-			else if(AppDemoManager.ThisPlayerInfo.Status == PlayerStatus.Online)
+			else if(AppDemoManager.ThisPlayerInfo.Status == PlayerStatus.Available)
 			{
 				ivMyStatus.SetImageResource(Resource.Drawable.online);
 			}
@@ -505,7 +505,7 @@ namespace AppDemonstrator.Droid
 					{
 						ivPlayerStatus.SetImageResource(Resource.Drawable.offline);
 					}
-					else if(pInfo.Status == PlayerStatus.Online)
+					else if(pInfo.Status == PlayerStatus.Available)
 					{
 						ivPlayerStatus.SetImageResource(Resource.Drawable.online);
 					}

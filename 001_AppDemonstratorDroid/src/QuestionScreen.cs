@@ -9,7 +9,6 @@ using System.Net.Sockets;
 using Android.Content;
 using Android.Media;
 using AppDemonstrator.Core.Misc;
-using Android.Hardware;
 using Android.Util;
 using AppDemonstrator.Core.Business;
 using Android.Views;
@@ -223,7 +222,7 @@ namespace AppDemonstrator.Droid
             TextView questionsCounter = FindViewById<TextView>(Resource.Id.tvQuestionsCounter);
             questionsCounter.Text = (thisQuestionIndex + 1).ToString() + "/" + questions.Count;
 
-            if (mode == Core.AppMode.Multiplayer)
+            if (mode == Core.AppMode.TestMulti)
             {
                 if (!isRequestingServer)
                 {
@@ -252,7 +251,7 @@ namespace AppDemonstrator.Droid
 
             // Leaving a multiplayer game any way other than Next logs the player out. Moving to
             // the next question sets transitToNextQuestion first, so that path skips the logout.
-            if (mode == Core.AppMode.Multiplayer && !transitToNextQuestion)
+            if (mode == Core.AppMode.TestMulti && !transitToNextQuestion)
             {
                 Core.NetworkingManager.Logout((bool success) =>
                 {
@@ -375,7 +374,7 @@ namespace AppDemonstrator.Droid
                     // A timeout counts as an answered question but never as a correct one.
                     Core.AppDemoManager.StatsLearn.TotalAnswers+=1;
                 }
-                else if (mode == Core.AppMode.SinglePlayer)
+                else if (mode == Core.AppMode.TestSingle)
                 {
                     Core.AppDemoManager.StatsTestSingle.TotalAnswers+=1;
                 }
@@ -420,7 +419,7 @@ namespace AppDemonstrator.Droid
             {
                 Core.AppDemoManager.StatsLearn.TotalAnswers += 1;
             }
-            else if (mode == Core.AppMode.SinglePlayer)
+            else if (mode == Core.AppMode.TestSingle)
             {
                 Core.AppDemoManager.StatsTestSingle.TotalAnswers += 1;
             }

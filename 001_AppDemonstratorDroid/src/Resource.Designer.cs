@@ -10,48 +10,12 @@ public class Resource {
     }
     
     public static void UpdateIdValues() {
-        AndroidHUD.Resource.Attribute.ahBarColor = 2130771971;
-        AndroidHUD.Resource.Attribute.ahBarLength = 2130771979;
-        AndroidHUD.Resource.Attribute.ahBarWidth = 2130771978;
-        AndroidHUD.Resource.Attribute.ahCircleColor = 2130771976;
-        AndroidHUD.Resource.Attribute.ahDelayMillis = 2130771975;
-        AndroidHUD.Resource.Attribute.ahRadius = 2130771977;
-        AndroidHUD.Resource.Attribute.ahRimColor = 2130771972;
-        AndroidHUD.Resource.Attribute.ahRimWidth = 2130771973;
-        AndroidHUD.Resource.Attribute.ahSpinSpeed = 2130771974;
-        AndroidHUD.Resource.Attribute.ahText = 2130771968;
-        AndroidHUD.Resource.Attribute.ahTextColor = 2130771969;
-        AndroidHUD.Resource.Attribute.ahTextSize = 2130771970;
-        AndroidHUD.Resource.Drawable.ic_errorstatus = 2130837530;
-        AndroidHUD.Resource.Drawable.ic_successstatus = 2130837532;
-        AndroidHUD.Resource.Drawable.roundedbg = 2130837544;
-        AndroidHUD.Resource.Drawable.roundedbgdark = 2130837545;
-        AndroidHUD.Resource.Id.loadingImage = 2131361833;
-        AndroidHUD.Resource.Id.loadingProgressBar = 2131361831;
-        AndroidHUD.Resource.Id.loadingProgressWheel = 2131361834;
-        AndroidHUD.Resource.Id.textViewStatus = 2131361832;
-        AndroidHUD.Resource.Layout.loading = 2130903049;
-        AndroidHUD.Resource.Layout.loadingimage = 2130903050;
-        AndroidHUD.Resource.Layout.loadingprogress = 2130903051;
-        AndroidHUD.Resource.String.library_name = 2131099648;
-        AndroidHUD.Resource.Styleable.ProgressWheel = Resource.Styleable.ProgressWheel;
-        AndroidHUD.Resource.Styleable.ProgressWheel_ahBarColor = 3;
-        AndroidHUD.Resource.Styleable.ProgressWheel_ahBarLength = 11;
-        AndroidHUD.Resource.Styleable.ProgressWheel_ahBarWidth = 10;
-        AndroidHUD.Resource.Styleable.ProgressWheel_ahCircleColor = 8;
-        AndroidHUD.Resource.Styleable.ProgressWheel_ahDelayMillis = 7;
-        AndroidHUD.Resource.Styleable.ProgressWheel_ahRadius = 9;
-        AndroidHUD.Resource.Styleable.ProgressWheel_ahRimColor = 4;
-        AndroidHUD.Resource.Styleable.ProgressWheel_ahRimWidth = 5;
-        AndroidHUD.Resource.Styleable.ProgressWheel_ahSpinSpeed = 6;
-        AndroidHUD.Resource.Styleable.ProgressWheel_ahText = 0;
-        AndroidHUD.Resource.Styleable.ProgressWheel_ahTextColor = 1;
-        AndroidHUD.Resource.Styleable.ProgressWheel_ahTextSize = 2;
-        AppDemonstrator.Core.Droid.Resource.String.library_name = 2131099648;
-        EggsToGo.Resource.String.library_name = 2131099648;
     }
     
     public class Animation {
+        
+        // aapt resource value: 0x7f040018
+        public const int appear = 2130968600;
         
         // aapt resource value: 0x7f040000
         public const int bar = 2130968576;
@@ -59,8 +23,29 @@ public class Resource {
         // aapt resource value: 0x7f040001
         public const int countdown = 2130968577;
         
+        // aapt resource value: 0x7f040019
+        public const int CountDownAnimFadeOut = 2130968601;
+        
         // aapt resource value: 0x7f040002
         public const int fade_in = 2130968578;
+        
+        // aapt resource value: 0x7f04001a
+        public const int fadein = 2130968602;
+        
+        // aapt resource value: 0x7f04001b
+        public const int fadeout = 2130968603;
+        
+        // aapt resource value: 0x7f04001c
+        public const int FromRightIn = 2130968604;
+        
+        // aapt resource value: 0x7f04001d
+        public const int hitlist_dots = 2130968605;
+        
+        // aapt resource value: 0x7f04001e
+        public const int hold = 2130968606;
+        
+        // aapt resource value: 0x7f04001f
+        public const int playerscore_anim = 2130968607;
         
         // aapt resource value: 0x7f040003
         public const int push_up_in = 2130968579;
@@ -77,6 +62,21 @@ public class Resource {
         // aapt resource value: 0x7f040007
         public const int scale_up_btn = 2130968583;
         
+        // aapt resource value: 0x7f040020
+        public const int ScaleAnimation = 2130968608;
+        
+        // aapt resource value: 0x7f040021
+        public const int ScreenTransitionFadeIn = 2130968609;
+        
+        // aapt resource value: 0x7f040022
+        public const int ScreenTransitionFadeOut = 2130968610;
+        
+        // aapt resource value: 0x7f040023
+        public const int ScreenTransitionOutLeft = 2130968611;
+        
+        // aapt resource value: 0x7f040024
+        public const int ScreenTransitionOutRight = 2130968612;
+        
         // aapt resource value: 0x7f040008
         public const int slide_down = 2130968584;
         
@@ -86,6 +86,9 @@ public class Resource {
         // aapt resource value: 0x7f04000a
         public const int slide_down_out = 2130968586;
         
+        // aapt resource value: 0x7f040025
+        public const int slide_from_left = 2130968613;
+        
         // aapt resource value: 0x7f04000b
         public const int slide_in_left = 2130968587;
         
@@ -94,6 +97,9 @@ public class Resource {
         
         // aapt resource value: 0x7f04000d
         public const int slide_in_right = 2130968589;
+        
+        // aapt resource value: 0x7f040026
+        public const int slide_in_up = 2130968614;
         
         // aapt resource value: 0x7f04000e
         public const int slide_left_btn = 2130968590;
@@ -107,6 +113,9 @@ public class Resource {
         // aapt resource value: 0x7f040011
         public const int slide_right_btn = 2130968593;
         
+        // aapt resource value: 0x7f040027
+        public const int slide_to_right = 2130968615;
+        
         // aapt resource value: 0x7f040012
         public const int slide_up = 2130968594;
         
@@ -116,14 +125,26 @@ public class Resource {
         // aapt resource value: 0x7f040014
         public const int slide_up_out = 2130968596;
         
+        // aapt resource value: 0x7f040028
+        public const int Timebar = 2130968616;
+        
         // aapt resource value: 0x7f040015
         public const int timebar = 2130968597;
+        
+        // aapt resource value: 0x7f040029
+        public const int ToRightOut = 2130968617;
         
         // aapt resource value: 0x7f040016
         public const int zoom_in = 2130968598;
         
         // aapt resource value: 0x7f040017
         public const int zoom_out = 2130968599;
+        
+        // aapt resource value: 0x7f04002a
+        public const int ZoomIn = 2130968618;
+        
+        // aapt resource value: 0x7f04002b
+        public const int ZoomOut = 2130968619;
         
         static Animation() {
             Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -489,6 +510,12 @@ public class Resource {
     
     public class Drawable {
         
+        // aapt resource value: 0x7f02003f
+        public const int background = 2130837567;
+        
+        // aapt resource value: 0x7f020040
+        public const int background_dimm = 2130837568;
+        
         // aapt resource value: 0x7f020000
         public const int Balken_Head = 2130837504;
         
@@ -497,6 +524,12 @@ public class Resource {
         
         // aapt resource value: 0x7f020002
         public const int BG_dimm = 2130837506;
+        
+        // aapt resource value: 0x7f020041
+        public const int blue_button1 = 2130837569;
+        
+        // aapt resource value: 0x7f020042
+        public const int blue_invisible = 2130837570;
         
         // aapt resource value: 0x7f020003
         public const int btn_normal = 2130837507;
@@ -518,6 +551,12 @@ public class Resource {
         
         // aapt resource value: 0x7f020009
         public const int button_wrong = 2130837513;
+        
+        // aapt resource value: 0x7f020043
+        public const int ButtonGreen = 2130837571;
+        
+        // aapt resource value: 0x7f020044
+        public const int ButtonRed = 2130837572;
         
         // aapt resource value: 0x7f02000a
         public const int champ = 2130837514;
@@ -570,14 +609,23 @@ public class Resource {
         // aapt resource value: 0x7f02001a
         public const int ic_errorstatus = 2130837530;
         
+        // aapt resource value: 0x7f020045
+        public const int ic_GreySkull = 2130837573;
+        
         // aapt resource value: 0x7f02001b
         public const int ic_launcher = 2130837531;
         
         // aapt resource value: 0x7f02001c
         public const int ic_successstatus = 2130837532;
         
+        // aapt resource value: 0x7f020046
+        public const int ic_Trophy = 2130837574;
+        
         // aapt resource value: 0x7f02001d
         public const int Info = 2130837533;
+        
+        // aapt resource value: 0x7f020047
+        public const int ingame = 2130837575;
         
         // aapt resource value: 0x7f02001e
         public const int Logo_wellenix = 2130837534;
@@ -626,6 +674,12 @@ public class Resource {
         
         // aapt resource value: 0x7f02002d
         public const int selector_multi_gradients = 2130837549;
+        
+        // aapt resource value: 0x7f020048
+        public const int settings_sound_off = 2130837576;
+        
+        // aapt resource value: 0x7f020049
+        public const int settings_sound_on = 2130837577;
         
         // aapt resource value: 0x7f02002e
         public const int sieg = 2130837550;
@@ -688,6 +742,18 @@ public class Resource {
     
     public class Id {
         
+        // aapt resource value: 0x7f0a0098
+        public const int barGreen = 2131361944;
+        
+        // aapt resource value: 0x7f0a0099
+        public const int barRed = 2131361945;
+        
+        // aapt resource value: 0x7f0a009a
+        public const int btn_register_register = 2131361946;
+        
+        // aapt resource value: 0x7f0a009b
+        public const int btnAccept = 2131361947;
+        
         // aapt resource value: 0x7f0a0039
         public const int Text = 2131361849;
         
@@ -703,14 +769,23 @@ public class Resource {
         // aapt resource value: 0x7f0a0040
         public const int btnAnswer4 = 2131361856;
         
+        // aapt resource value: 0x7f0a009c
+        public const int btnCareerMode = 2131361948;
+        
         // aapt resource value: 0x7f0a000f
         public const int btnChangePwd = 2131361807;
         
         // aapt resource value: 0x7f0a0045
         public const int btnDelete = 2131361861;
         
+        // aapt resource value: 0x7f0a009d
+        public const int btnDeleteAllPlayerData = 2131361949;
+        
         // aapt resource value: 0x7f0a0033
         public const int btnDuell = 2131361843;
+        
+        // aapt resource value: 0x7f0a009e
+        public const int btnFiftyFifty = 2131361950;
         
         // aapt resource value: 0x7f0a0036
         public const int btnInfo = 2131361846;
@@ -724,23 +799,41 @@ public class Resource {
         // aapt resource value: 0x7f0a0007
         public const int btnNext = 2131361799;
         
+        // aapt resource value: 0x7f0a009f
+        public const int btnOnlineGame = 2131361951;
+        
         // aapt resource value: 0x7f0a0031
         public const int btnPlaySingle = 2131361841;
         
         // aapt resource value: 0x7f0a007f
         public const int btnPublish = 2131361919;
         
+        // aapt resource value: 0x7f0a00a0
+        public const int btnQuickMode = 2131361952;
+        
         // aapt resource value: 0x7f0a0071
         public const int btnRegister = 2131361905;
+        
+        // aapt resource value: 0x7f0a00a1
+        public const int btnRegisterPlayer = 2131361953;
         
         // aapt resource value: 0x7f0a0077
         public const int btnRestorePwd = 2131361911;
         
+        // aapt resource value: 0x7f0a00a2
+        public const int btnSavePwd = 2131361954;
+        
         // aapt resource value: 0x7f0a0051
         public const int btnSearch = 2131361873;
         
+        // aapt resource value: 0x7f0a00a3
+        public const int btnSendInvite = 2131361955;
+        
         // aapt resource value: 0x7f0a0012
         public const int btnSendMail = 2131361810;
+        
+        // aapt resource value: 0x7f0a00a4
+        public const int btnSendPassword = 2131361956;
         
         // aapt resource value: 0x7f0a0038
         public const int btnSettings = 2131361848;
@@ -748,8 +841,14 @@ public class Resource {
         // aapt resource value: 0x7f0a0096
         public const int btnStart = 2131361942;
         
+        // aapt resource value: 0x7f0a00a5
+        public const int btnStartGame = 2131361957;
+        
         // aapt resource value: 0x7f0a0034
         public const int btnStatistic = 2131361844;
+        
+        // aapt resource value: 0x7f0a00a6
+        public const int btnStatistics = 2131361958;
         
         // aapt resource value: 0x7f0a0083
         public const int btnStatsLearn = 2131361923;
@@ -763,14 +862,38 @@ public class Resource {
         // aapt resource value: 0x7f0a0078
         public const int btnToggleSound = 2131361912;
         
+        // aapt resource value: 0x7f0a00a7
+        public const int cbAccept = 2131361959;
+        
+        // aapt resource value: 0x7f0a00a8
+        public const int ChangePwdScreenRoot = 2131361960;
+        
         // aapt resource value: 0x7f0a0058
         public const int checkmark = 2131361880;
         
         // aapt resource value: 0x7f0a0005
         public const int chkAcceptAGB = 2131361797;
         
+        // aapt resource value: 0x7f0a00a9
+        public const int correctIcon = 2131361961;
+        
+        // aapt resource value: 0x7f0a00aa
+        public const int dialogTitle = 2131361962;
+        
+        // aapt resource value: 0x7f0a00ab
+        public const int et_register_email = 2131361963;
+        
+        // aapt resource value: 0x7f0a00ac
+        public const int et_register_nick = 2131361964;
+        
+        // aapt resource value: 0x7f0a00ad
+        public const int et_register_password = 2131361965;
+        
         // aapt resource value: 0x7f0a0011
         public const int etEmail = 2131361809;
+        
+        // aapt resource value: 0x7f0a00ae
+        public const int etForgotMail = 2131361966;
         
         // aapt resource value: 0x7f0a000d
         public const int etNewPwd = 2131361805;
@@ -781,8 +904,23 @@ public class Resource {
         // aapt resource value: 0x7f0a0048
         public const int etNickname = 2131361864;
         
+        // aapt resource value: 0x7f0a00af
+        public const int etNicknameOfOpponent = 2131361967;
+        
         // aapt resource value: 0x7f0a004b
         public const int etPassword = 2131361867;
+        
+        // aapt resource value: 0x7f0a00b0
+        public const int ForgotPasswordScreenRoot = 2131361968;
+        
+        // aapt resource value: 0x7f0a00b1
+        public const int icBonus = 2131361969;
+        
+        // aapt resource value: 0x7f0a00b2
+        public const int icBonusLayout = 2131361970;
+        
+        // aapt resource value: 0x7f0a00b3
+        public const int icPoints = 2131361971;
         
         // aapt resource value: 0x7f0a0002
         public const int imageView1 = 2131361794;
@@ -793,6 +931,30 @@ public class Resource {
         // aapt resource value: 0x7f0a008f
         public const int imageView4 = 2131361935;
         
+        // aapt resource value: 0x7f0a00b4
+        public const int infoScreenWeb = 2131361972;
+        
+        // aapt resource value: 0x7f0a00b5
+        public const int iv_hitlist_dots = 2131361973;
+        
+        // aapt resource value: 0x7f0a00b6
+        public const int iv_statsdialog_correctanswersbar = 2131361974;
+        
+        // aapt resource value: 0x7f0a00b7
+        public const int iv_statsdialog_lernenbtn = 2131361975;
+        
+        // aapt resource value: 0x7f0a00b8
+        public const int iv_statsdialog_multibtn = 2131361976;
+        
+        // aapt resource value: 0x7f0a00b9
+        public const int iv_statsdialog_publishscore = 2131361977;
+        
+        // aapt resource value: 0x7f0a00ba
+        public const int iv_statsdialog_singlebtn = 2131361978;
+        
+        // aapt resource value: 0x7f0a00bb
+        public const int iv_statsdialog_totalanswersbar = 2131361979;
+        
         // aapt resource value: 0x7f0a0037
         public const int ivWellenixLogo = 2131361847;
         
@@ -801,6 +963,9 @@ public class Resource {
         
         // aapt resource value: 0x7f0a0093
         public const int ivBullet = 2131361939;
+        
+        // aapt resource value: 0x7f0a00bc
+        public const int ivCheckmark = 2131361980;
         
         // aapt resource value: 0x7f0a001f
         public const int ivDots = 2131361823;
@@ -814,14 +979,26 @@ public class Resource {
         // aapt resource value: 0x7f0a000b
         public const int ivInstalled = 2131361803;
         
+        // aapt resource value: 0x7f0a00bd
+        public const int ivLogoDrasatro = 2131361981;
+        
+        // aapt resource value: 0x7f0a00be
+        public const int ivLogoWellenix = 2131361982;
+        
         // aapt resource value: 0x7f0a006c
         public const int ivLose = 2131361900;
         
         // aapt resource value: 0x7f0a004f
         public const int ivMyOnlineStatus = 2131361871;
         
+        // aapt resource value: 0x7f0a00bf
+        public const int ivMyStatus = 2131361983;
+        
         // aapt resource value: 0x7f0a0055
         public const int ivOnlineBobble = 2131361877;
+        
+        // aapt resource value: 0x7f0a00c0
+        public const int ivPlayerStatus = 2131361984;
         
         // aapt resource value: 0x7f0a0064
         public const int ivPointsIcon = 2131361892;
@@ -846,6 +1023,9 @@ public class Resource {
         
         // aapt resource value: 0x7f0a0087
         public const int ivStatsTestSingleIco = 2131361927;
+        
+        // aapt resource value: 0x7f0a00c1
+        public const int ivTimeIco = 2131361985;
         
         // aapt resource value: 0x7f0a0068
         public const int ivTimeIcon = 2131361896;
@@ -889,6 +1069,12 @@ public class Resource {
         // aapt resource value: 0x7f0a0043
         public const int linearLayout7 = 2131361859;
         
+        // aapt resource value: 0x7f0a00c2
+        public const int linPlayerInfoLayout = 2131361986;
+        
+        // aapt resource value: 0x7f0a00c3
+        public const int linRegisterLoginLayout = 2131361987;
+        
         // aapt resource value: 0x7f0a001e
         public const int list = 2131361822;
         
@@ -898,6 +1084,18 @@ public class Resource {
         // aapt resource value: 0x7f0a0075
         public const int ll30 = 2131361909;
         
+        // aapt resource value: 0x7f0a00c4
+        public const int ll_hitlist_playerrank = 2131361988;
+        
+        // aapt resource value: 0x7f0a00c5
+        public const int ll_hitlistdialog = 2131361989;
+        
+        // aapt resource value: 0x7f0a00c6
+        public const int ll_registerdialog = 2131361990;
+        
+        // aapt resource value: 0x7f0a00c7
+        public const int ll_statsdialog = 2131361991;
+        
         // aapt resource value: 0x7f0a0000
         public const int llBG = 2131361792;
         
@@ -906,6 +1104,15 @@ public class Resource {
         
         // aapt resource value: 0x7f0a0061
         public const int llGroupBottom = 2131361889;
+        
+        // aapt resource value: 0x7f0a00c8
+        public const int llInnerTimebar = 2131361992;
+        
+        // aapt resource value: 0x7f0a00c9
+        public const int llMainContainer = 2131361993;
+        
+        // aapt resource value: 0x7f0a00ca
+        public const int llMainLayout = 2131361994;
         
         // aapt resource value: 0x7f0a0072
         public const int llOnlineData = 2131361906;
@@ -928,6 +1135,9 @@ public class Resource {
         // aapt resource value: 0x7f0a0020
         public const int llThisPlayerRank = 2131361824;
         
+        // aapt resource value: 0x7f0a00cb
+        public const int llTimebar = 2131361995;
+        
         // aapt resource value: 0x7f0a0041
         public const int llTimeBar = 2131361857;
         
@@ -949,11 +1159,23 @@ public class Resource {
         // aapt resource value: 0x7f0a002a
         public const int loadingProgressWheel = 2131361834;
         
+        // aapt resource value: 0x7f0a00cc
+        public const int lv_hitlist = 2131361996;
+        
+        // aapt resource value: 0x7f0a00cd
+        public const int lvCategory = 2131361997;
+        
         // aapt resource value: 0x7f0a0053
         public const int lvLastPlayer = 2131361875;
         
         // aapt resource value: 0x7f0a0095
         public const int lvTopics = 2131361941;
+        
+        // aapt resource value: 0x7f0a00ce
+        public const int pb_statsdialog_publishbtnprogress = 2131361998;
+        
+        // aapt resource value: 0x7f0a00cf
+        public const int PlayerConnectionScreenRoot = 2131361999;
         
         // aapt resource value: 0x7f0a0081
         public const int progressBar1 = 2131361921;
@@ -985,6 +1207,9 @@ public class Resource {
         // aapt resource value: 0x7f0a002c
         public const int rlHeader = 2131361836;
         
+        // aapt resource value: 0x7f0a00d0
+        public const int rlMainLayout = 2131362000;
+        
         // aapt resource value: 0x7f0a007c
         public const int rlPublishBg = 2131361916;
         
@@ -1006,14 +1231,62 @@ public class Resource {
         // aapt resource value: 0x7f0a0028
         public const int textViewStatus = 2131361832;
         
+        // aapt resource value: 0x7f0a00d1
+        public const int tv_hitlist_name = 2131362001;
+        
+        // aapt resource value: 0x7f0a00d2
+        public const int tv_hitlist_nmb = 2131362002;
+        
+        // aapt resource value: 0x7f0a00d3
+        public const int tv_hitlist_score = 2131362003;
+        
+        // aapt resource value: 0x7f0a00d4
+        public const int tv_hitlist_titel = 2131362004;
+        
+        // aapt resource value: 0x7f0a00d5
+        public const int tv_register_forgotlogindata = 2131362005;
+        
+        // aapt resource value: 0x7f0a00d6
+        public const int tv_register_nick2 = 2131362006;
+        
+        // aapt resource value: 0x7f0a00d7
+        public const int tv_register_titel = 2131362007;
+        
+        // aapt resource value: 0x7f0a00d8
+        public const int tv_statsdialog_correctanswerslabel = 2131362008;
+        
+        // aapt resource value: 0x7f0a00d9
+        public const int tv_statsdialog_percents = 2131362009;
+        
+        // aapt resource value: 0x7f0a00da
+        public const int tv_statsdialog_publishbtnlabel = 2131362010;
+        
+        // aapt resource value: 0x7f0a00db
+        public const int tv_statsdialog_score = 2131362011;
+        
+        // aapt resource value: 0x7f0a00dc
+        public const int tv_statsdialog_score_label = 2131362012;
+        
+        // aapt resource value: 0x7f0a00dd
+        public const int tv_statsdialog_totalanswerslabel = 2131362013;
+        
         // aapt resource value: 0x7f0a0004
         public const int tvAGBLink = 2131361796;
         
         // aapt resource value: 0x7f0a0065
         public const int tvBaseScore = 2131361893;
         
+        // aapt resource value: 0x7f0a00de
+        public const int tvBonus = 2131362014;
+        
         // aapt resource value: 0x7f0a0069
         public const int tvBonusScore = 2131361897;
+        
+        // aapt resource value: 0x7f0a00df
+        public const int tvCategoryName = 2131362015;
+        
+        // aapt resource value: 0x7f0a00e0
+        public const int tvCorrectAnswers = 2131362016;
         
         // aapt resource value: 0x7f0a008e
         public const int tvCorrectAnswersLabel = 2131361934;
@@ -1026,6 +1299,9 @@ public class Resource {
         
         // aapt resource value: 0x7f0a0076
         public const int tvEmail = 2131361910;
+        
+        // aapt resource value: 0x7f0a00e1
+        public const int tvEmailHint = 2131362017;
         
         // aapt resource value: 0x7f0a0049
         public const int tvEmailLabel = 2131361865;
@@ -1045,8 +1321,17 @@ public class Resource {
         // aapt resource value: 0x7f0a0018
         public const int tvHitlistTitle = 2131361816;
         
+        // aapt resource value: 0x7f0a00e2
+        public const int tvInfoPrivacy = 2131362018;
+        
+        // aapt resource value: 0x7f0a00e3
+        public const int tvLabelCategory = 2131362019;
+        
         // aapt resource value: 0x7f0a0052
         public const int tvLastPlayerLabel = 2131361874;
+        
+        // aapt resource value: 0x7f0a00e4
+        public const int tvMbyteCount = 2131362020;
         
         // aapt resource value: 0x7f0a0009
         public const int tvName = 2131361801;
@@ -1066,8 +1351,17 @@ public class Resource {
         // aapt resource value: 0x7f0a0060
         public const int tvPercent = 2131361888;
         
+        // aapt resource value: 0x7f0a00e5
+        public const int tvPercentage = 2131362021;
+        
         // aapt resource value: 0x7f0a0090
         public const int tvPercentLabel = 2131361936;
+        
+        // aapt resource value: 0x7f0a00e6
+        public const int tvPlayerEmail = 2131362022;
+        
+        // aapt resource value: 0x7f0a00e7
+        public const int tvPlayerName = 2131362023;
         
         // aapt resource value: 0x7f0a0017
         public const int tvPlayerScore = 2131361815;
@@ -1083,6 +1377,9 @@ public class Resource {
         
         // aapt resource value: 0x7f0a003a
         public const int tvQuestion = 2131361850;
+        
+        // aapt resource value: 0x7f0a00e8
+        public const int tvQuestionsCounter = 2131362024;
         
         // aapt resource value: 0x7f0a0015
         public const int tvRanking = 2131361813;
@@ -1138,11 +1435,17 @@ public class Resource {
         // aapt resource value: 0x7f0a0046
         public const int tvUsernameLabel = 2131361862;
         
+        // aapt resource value: 0x7f0a00e9
+        public const int viewEvalScreen = 2131362025;
+        
         // aapt resource value: 0x7f0a0026
         public const int webView1 = 2131361830;
         
         // aapt resource value: 0x7f0a005c
         public const int wrong = 2131361884;
+        
+        // aapt resource value: 0x7f0a00ea
+        public const int wrongIcon = 2131362026;
         
         static Id() {
             Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -1160,14 +1463,29 @@ public class Resource {
         // aapt resource value: 0x7f030001
         public const int BundleItemLayout = 2130903041;
         
+        // aapt resource value: 0x7f030019
+        public const int ChangePasswordScreen = 2130903065;
+        
         // aapt resource value: 0x7f030002
         public const int ChangePwdLayout = 2130903042;
         
         // aapt resource value: 0x7f030003
         public const int CountdownLayout = 2130903043;
         
+        // aapt resource value: 0x7f03001a
+        public const int EmptyItem = 2130903066;
+        
+        // aapt resource value: 0x7f03001b
+        public const int EvaluationScreen = 2130903067;
+        
         // aapt resource value: 0x7f030004
         public const int ForgotPasswordDialogLayout = 2130903044;
+        
+        // aapt resource value: 0x7f03001c
+        public const int ForgotPasswordScreen = 2130903068;
+        
+        // aapt resource value: 0x7f03001d
+        public const int HitlistDialog = 2130903069;
         
         // aapt resource value: 0x7f030005
         public const int HitlistItem = 2130903045;
@@ -1181,6 +1499,27 @@ public class Resource {
         // aapt resource value: 0x7f030008
         public const int InfoLayout = 2130903048;
         
+        // aapt resource value: 0x7f03001e
+        public const int InfoScreen = 2130903070;
+        
+        // aapt resource value: 0x7f03001f
+        public const int LastPlayerItem = 2130903071;
+        
+        // aapt resource value: 0x7f030020
+        public const int layout_agbscreen = 2130903072;
+        
+        // aapt resource value: 0x7f030021
+        public const int layout_loginregister = 2130903073;
+        
+        // aapt resource value: 0x7f030022
+        public const int layout_website = 2130903074;
+        
+        // aapt resource value: 0x7f030023
+        public const int listviewCategoryItemlayout = 2130903075;
+        
+        // aapt resource value: 0x7f030024
+        public const int listviewCategoryItemlayout2 = 2130903076;
+        
         // aapt resource value: 0x7f030009
         public const int loading = 2130903049;
         
@@ -1193,11 +1532,29 @@ public class Resource {
         // aapt resource value: 0x7f03000c
         public const int MainLayout = 2130903052;
         
+        // aapt resource value: 0x7f030025
+        public const int MainScreenLayout = 2130903077;
+        
         // aapt resource value: 0x7f03000d
         public const int NoPlayerItem = 2130903053;
         
+        // aapt resource value: 0x7f030026
+        public const int PlayerConnectionScreen = 2130903078;
+        
         // aapt resource value: 0x7f03000e
         public const int Question4AnswersLayout = 2130903054;
+        
+        // aapt resource value: 0x7f030027
+        public const int QuestionScreen = 2130903079;
+        
+        // aapt resource value: 0x7f030028
+        public const int rankinglist_item = 2130903080;
+        
+        // aapt resource value: 0x7f030029
+        public const int rankinglist_item2 = 2130903081;
+        
+        // aapt resource value: 0x7f03002a
+        public const int RegisterDialog = 2130903082;
         
         // aapt resource value: 0x7f03000f
         public const int RegisterDialogLayout = 2130903055;
@@ -1216,6 +1573,9 @@ public class Resource {
         
         // aapt resource value: 0x7f030014
         public const int StatisticsLayout = 2130903060;
+        
+        // aapt resource value: 0x7f03002b
+        public const int StatsDialog = 2130903083;
         
         // aapt resource value: 0x7f030015
         public const int TopicListItem1 = 2130903061;
@@ -1248,6 +1608,12 @@ public class Resource {
         // aapt resource value: 0x7f050002
         public const int clock_ticking_old = 2131034114;
         
+        // aapt resource value: 0x7f050006
+        public const int correct_bell = 2131034118;
+        
+        // aapt resource value: 0x7f050007
+        public const int failure_trumpet = 2131034119;
+        
         // aapt resource value: 0x7f050003
         public const int right = 2131034115;
         
@@ -1256,6 +1622,9 @@ public class Resource {
         
         // aapt resource value: 0x7f050005
         public const int wrong = 2131034117;
+        
+        // aapt resource value: 0x7f050008
+        public const int wrong_buzzer = 2131034120;
         
         static Raw() {
             Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -1320,6 +1689,9 @@ public class Resource {
         
         // aapt resource value: 0x7f060020
         public const int hitlist_score = 2131099680;
+        
+        // aapt resource value: 0x7f06002e
+        public const int hitlist_titel = 2131099694;
         
         // aapt resource value: 0x7f06001d
         public const int hitlist_title = 2131099677;

@@ -10,14 +10,12 @@ using Android.Widget;
 using AppDemonstrator.Core;
 using Android.Graphics;
 using Android.Content.Res;
-using Android.Database;
 using Android.Graphics.Drawables;
 using Android.Net;
 using AppDemonstrator.Core.Misc;
 using AppDemonstrator.Core.Data;
 using Android.Views.Animations;
 using Android.Util;
-using Android.Text;
 using AndroidHUD;
 
 namespace AppDemonstrator.Droid

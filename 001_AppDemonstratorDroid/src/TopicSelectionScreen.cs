@@ -89,10 +89,10 @@ namespace AppDemonstrator.Droid
                     randomTopics.AddRange(topics);
                 }
 
-                // Singleplayer (career) rounds get 6 questions and every other mode gets 10, drawn
+                // TestSingle (career) rounds get 6 questions and every other mode gets 10, drawn
                 // from all topics of the chosen categories. Duplicate topics are added as they
                 // come.
-                List<Question> questions = QuestionManager.GetRandomQuestions(randomTopics, mode == AppMode.Singleplayer ? 6 : 10);
+                List<Question> questions = QuestionManager.GetRandomQuestions(randomTopics, mode == AppMode.TestSingle ? 6 : 10);
                 int[] questionIds = questions.Select(t => t.Id).ToArray<int>();
 
                 Intent intent = new Intent(this, typeof(QuestionScreen));

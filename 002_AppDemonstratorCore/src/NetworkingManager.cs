@@ -10,7 +10,7 @@ namespace AppDemonstrator.Core
 	{
 		#region Constants
 
-		private const string POST_URL = "http://203.0.113.10/appdemonstrator/";
+		private static readonly string POST_URL = Environment.GetEnvironmentVariable("APPDEMO_SERVER") ?? "http://203.0.113.10/appdemonstrator/";
 
 		private const int MailErrNoPlayer = -1;
 

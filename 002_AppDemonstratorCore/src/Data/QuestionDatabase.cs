@@ -5,7 +5,7 @@ using System.IO;
 using AppDemonstrator.Core.Business;
 using AppDemonstrator.Core.Business.Contracts;
 using AppDemonstrator.Core.Misc;
-using AppDemonstrator.Core.Data.SQLite;
+using SQLite;
 
 namespace AppDemonstrator.Core.Data
 {
@@ -130,9 +130,8 @@ namespace AppDemonstrator.Core.Data
         {
             lock (locker)
             {
-                // Deleting goes by primary key only, so a blank T carrying just the id is enough
-                // to identify the row.
-                return me.Delete<T>(new T() { Id = id });
+                // Deleting goes by primary key only, so the id alone identifies the row.
+                return me.Delete<T>(id);
             }
         }
 
@@ -645,13 +644,13 @@ namespace AppDemonstrator.Core.Data
             for (int i = 0; i < count; i++)
             {
                 // Determine a random question nr, while making sure it isn't already in the list of ids
-                int randomNr = Randomizer.RandomNr(1, numberOfQuestions);
+                int randomNr = Randomizer.RandomNr(1, numberOfQuestions + 1);
                 // The leading comma makes every id in the list sit between two commas. For
                 // example, a list of "12,3," is checked as ",12,3,", where ",3," matches but ",2,"
                 // does not, so 2 is not mistaken for the tail of 12.
                 while (("," + idList).Contains("," + randomNr + ","))
                 {
-                    randomNr = Randomizer.RandomNr(1, numberOfQuestions);
+                    randomNr = Randomizer.RandomNr(1, numberOfQuestions + 1);
                 }
                 // Each id is stored with a trailing comma so the containment check above always
                 // has a closing comma to match.
