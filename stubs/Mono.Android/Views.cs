@@ -35,6 +35,7 @@ namespace Android.Views
 		public ViewGroup Parent { get; internal set; }
 		public Animation Animation { get; private set; }
 		internal string BackgroundName;
+		internal string LayoutName;
 
 		public event EventHandler Click;
 
@@ -89,6 +90,8 @@ namespace Android.Views
 			var parts = new List<string> { GetType ().Name };
 			if (IdName != null)
 				parts.Add (IdName);
+			if (LayoutName != null)
+				parts.Add ("<" + LayoutName + ">");
 			Details (parts);
 			if (BackgroundName != null)
 				parts.Add ("bg=" + BackgroundName);
@@ -149,6 +152,7 @@ namespace Android.Views
 		{
 			string name = AppResources.Name ("Layout", resource);
 			View view = Build (AppResources.Xml ("Resources/layout/" + name + ".axml").Root);
+			view.LayoutName = name;
 			if (root != null)
 				root.AddView (view);
 			return view;
@@ -236,8 +240,14 @@ namespace Android.Widget
 	{
 		public TextView (Context context) : base (context) { }
 
-		public string Text { get; set; }
+		string text = "";
 		internal string Hint;
+
+		/// <summary>Never null, as on a phone: an empty view shows "".</summary>
+		public string Text {
+			get { return text; }
+			set { text = value ?? ""; }
+		}
 
 		public void SetText (int resid)
 		{
