@@ -357,8 +357,10 @@ namespace AppDemonstrator.Droid
 						.Create();
 
 					this.inviteAlert.Show();
+					AlertDialog shownAlert = this.inviteAlert;
 
-					// An unanswered invite closes itself after 10 s. The Login call there resets
+					// An unanswered invite closes itself after 10 s (a later invite keeps its own timer).
+					// The Login call there resets
 					// the session before polling resumes.
 					System.Threading.Tasks.Task.Factory.StartNew(async () =>
 					{
@@ -366,7 +368,7 @@ namespace AppDemonstrator.Droid
 
 						RunOnUiThread(() => 
 						{ 
-							if(!inviteAnswered)
+							if(!inviteAnswered && inviteAlert == shownAlert)
 							{
 								if(inviteAlert != null)
 									inviteAlert.Dismiss();

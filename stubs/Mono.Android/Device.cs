@@ -467,7 +467,7 @@ namespace Android.StandIn
 
 		static void Render (View v, StringBuilder sb, int depth)
 		{
-			if (v.Visibility != ViewStates.Visible)
+			if (!v.Drawn)
 				return;
 			sb.Append (' ', depth * 2).AppendLine (v.Describe ());
 			var list = v as ListView;

@@ -120,6 +120,10 @@ namespace Android.Views.Animations
 		public bool FillEnabled { get; set; }
 		public IInterpolator Interpolator { get; set; }
 
+		/// <summary>Drawn on its view from its start to its end, and after the end with FillAfter, as on a
+		/// phone, where an animated view is drawn even while it is invisible.</summary>
+		internal bool Showing { get { return started && (!ended || FillAfter); } }
+
 		public event EventHandler<AnimationStartEventArgs> AnimationStart;
 		public event EventHandler<AnimationEndEventArgs> AnimationEnd;
 
@@ -184,14 +188,14 @@ namespace Android.Views.Animations
 
 	public static class AnimationUtils
 	{
-		/// <summary>Reads Resources/anim/NAME.xml: the root's duration, or the longest of its children.</summary>
+		/// <summary>Reads Resources/anim/NAME.xml: the root's duration, or the longest of its children, and fillAfter.</summary>
 		public static Animation LoadAnimation (Context context, int id)
 		{
 			XElement root = AppResources.Xml (AppResources.File ("anim", id, "Animation")).Root;
 			XName duration = AppResources.AndroidNs + "duration", offset = AppResources.AndroidNs + "startOffset";
 			long total = root.DescendantsAndSelf ().Where (e => e.Attribute (duration) != null)
 				.Select (e => (long)e.Attribute (duration) + ((long?)e.Attribute (offset) ?? 0)).DefaultIfEmpty (0).Max ();
-			return new Animation { Duration = total };
+			return new Animation { Duration = total, FillAfter = (bool?)root.Attribute (AppResources.AndroidNs + "fillAfter") ?? false };
 		}
 	}
 }

@@ -44,6 +44,9 @@ namespace Android.Views
 		/// <summary>Shown when this view and all its parents are visible.</summary>
 		public bool IsShown { get { return Visibility == ViewStates.Visible && (Parent == null || Parent.IsShown); } }
 
+		/// <summary>Drawn when visible, or while an animation shows it.</summary>
+		internal bool Drawn { get { return Visibility == ViewStates.Visible || (Animation != null && Animation.Showing); } }
+
 		internal bool PerformClick ()
 		{
 			Click?.Invoke (this, EventArgs.Empty);

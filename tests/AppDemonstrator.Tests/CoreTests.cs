@@ -34,15 +34,11 @@ namespace AppDemonstrator.Tests
 			return bundle;
 		}
 
-		/// <summary>Inserts the question, then saves it again with two answers pointing to its new id (the update path).</summary>
+		/// <summary>Inserts a new question with two answers.</summary>
 		static Question NewQuestion (QuestionBundle bundle, int nr, bool isTemp = false)
 		{
-			var question = new Question { Nr = nr, QuestionText = "Frage " + nr, BundleId = bundle.Id, CorrectAnswer = 2, IsTemp = isTemp };
-			QuestionDatabase.SaveQuestion (question);
-			question.Answers = new List<Answer> {
-				new Answer { AnswerText = "A" + nr, QuestionId = question.Id },
-				new Answer { AnswerText = "B" + nr, QuestionId = question.Id },
-			};
+			var question = new Question { Nr = nr, QuestionText = "Frage " + nr, BundleId = bundle.Id, CorrectAnswer = 2, IsTemp = isTemp,
+				Answers = new List<Answer> { new Answer { AnswerText = "A" + nr }, new Answer { AnswerText = "B" + nr } } };
 			QuestionDatabase.SaveQuestion (question);
 			return question;
 		}

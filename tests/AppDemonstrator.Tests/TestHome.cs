@@ -22,6 +22,12 @@ namespace AppDemonstrator.Tests
 			Directory.CreateDirectory (home);
 			Environment.SetEnvironmentVariable ("HOME", home);
 
+			// The question database is in place before anything opens it, as after the app's first start:
+			// the connection stays open across the app starts of the tests, which copy the same file over it.
+			using (Stream asset = typeof (AppDemonstrator.Droid.MainApp).Assembly.GetManifestResourceStream ("Assets/appdemo.sqlite"))
+			using (Stream db = File.Create (Path.Combine (AppDemonstrator.Core.Misc.DataManager.GetDataDir (), AppDemonstrator.Core.Data.QuestionDatabase.DB_NAME)))
+				asset.CopyTo (db);
+
 			var probe = new System.Net.Sockets.TcpListener (System.Net.IPAddress.Loopback, 0);
 			probe.Start ();
 			int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;

@@ -508,6 +508,8 @@ namespace AppDemonstrator.Core.Data
                 CreateItem(question);
                 foreach (Answer answer in question.Answers)
                 {
+                    // The new question's id is known only now that it is inserted.
+                    answer.QuestionId = question.Id;
                     SaveAnswer(answer);
                 }
             }
