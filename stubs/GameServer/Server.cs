@@ -28,8 +28,28 @@ namespace GameServer
 		readonly List<KeyValuePair<int, int>> invites = new List<KeyValuePair<int, int>> (); // invited id -> inviter id
 		int nextId = 1;
 
+		readonly Dictionary<string, Func<string, string>> endpoints;
 		HttpListener listener;
 		string basePath;
+
+		public Server ()
+		{
+			endpoints = new Dictionary<string, Func<string, string>> {
+				["multiplayer/register.php"] = Register,
+				["multiplayer/logon.php"] = Logon,
+				["multiplayer/login.php"] = Login,
+				["multiplayer/logout.php"] = Logout,
+				["multiplayer/get_online_player.php"] = GetOnlinePlayer,
+				["multiplayer/invite.php"] = Invite,
+				["multiplayer/get_invite.php"] = GetInvite,
+				["multiplayer/set_msg.php"] = SetMessage,
+				["multiplayer/get_msg.php"] = GetMessage,
+				["multiplayer/handle_msg.php"] = HandleMessage,
+				["multiplayer/send_mail.php"] = SendMail,
+				["change_pwd.php"] = ChangePassword,
+				["score_handler.php"] = ScoreHandler,
+			};
+		}
 
 		/// <summary>Starts listening on the prefix (e.g. "http://127.0.0.1:5080/appdemonstrator/") and serves in the background.</summary>
 		public void Start (string prefix)
@@ -98,46 +118,13 @@ namespace GameServer
 		/// <summary>The answer to one request, or null for an unknown path.</summary>
 		string Handle (string path, string pinfo)
 		{
-			if (path == "multiplayer/get_online_player.php")
-				lock (sync)
-					return GetOnlinePlayer (pinfo);
-
-			string data;
-			switch (path) {
-			case "multiplayer/register.php":
-			case "multiplayer/logon.php":
-			case "multiplayer/login.php":
-			case "multiplayer/logout.php":
-			case "multiplayer/invite.php":
-			case "multiplayer/get_invite.php":
-			case "multiplayer/set_msg.php":
-			case "multiplayer/get_msg.php":
-			case "multiplayer/handle_msg.php":
-			case "multiplayer/send_mail.php":
-			case "change_pwd.php":
-			case "score_handler.php":
-				data = Utils.Decrypt (pinfo);
-				break;
-			default:
+			Func<string, string> endpoint;
+			if (!endpoints.TryGetValue (path, out endpoint))
 				return null;
-			}
-
-			lock (sync) {
-				switch (path) {
-				case "multiplayer/register.php": return Register (data);
-				case "multiplayer/logon.php": return Logon (data);
-				case "multiplayer/login.php": return Login (data);
-				case "multiplayer/logout.php": return Logout (data);
-				case "multiplayer/invite.php": return Invite (data);
-				case "multiplayer/get_invite.php": return GetInvite (data);
-				case "multiplayer/set_msg.php": return SetMessage (data);
-				case "multiplayer/get_msg.php": return GetMessage (data);
-				case "multiplayer/handle_msg.php": return HandleMessage (data);
-				case "multiplayer/send_mail.php": return SendMail (data);
-				case "change_pwd.php": return ChangePassword (data);
-				default: return ScoreHandler (data);
-				}
-			}
+			// get_online_player.php is the one call whose pinfo comes plain.
+			string data = path == "multiplayer/get_online_player.php" ? pinfo : Utils.Decrypt (pinfo);
+			lock (sync)
+				return endpoint (data);
 		}
 
 		#region Endpoints (called under the lock)
@@ -152,9 +139,9 @@ namespace GameServer
 			string password = string.Join ("|", parts, 2, parts.Length - 3);
 			int.TryParse (parts [parts.Length - 1], out int score);
 
-			if (players.Any (p => string.Equals (p.Nick, nick, StringComparison.OrdinalIgnoreCase)))
+			if (ByNick (nick) != null)
 				return "ERR_REGISTER_NICK_EXISTS";
-			if (players.Any (p => string.Equals (p.Email, email, StringComparison.OrdinalIgnoreCase)))
+			if (ByEmail (email) != null)
 				return "ERR_EMAIL_EXISTS";
 
 			var player = new Player { Id = nextId++, Nick = nick, Email = email, Password = password, Score = score };

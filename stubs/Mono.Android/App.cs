@@ -41,7 +41,6 @@ namespace Android.App
 
 	public class Activity : Context
 	{
-		internal bool Creating;
 		internal View ContentView;
 
 		public Intent Intent { get; set; }

@@ -171,8 +171,6 @@ namespace Android.StandIn
 		/// <summary>The class name of the activity on top, or null when the app has closed.</summary>
 		public static string Activity { get { return Run (() => Top ()?.Activity.GetType ().Name); } }
 
-		public static string Hud { get { lock (gate) return hud; } }
-
 		/// <summary>Every status the HUD has shown since the start.</summary>
 		public static List<string> HudLog { get { lock (gate) return new List<string> (hudLog); } }
 
@@ -338,12 +336,7 @@ namespace Android.StandIn
 			};
 			r.Activity.Intent = intent;
 			stack.Add (r);
-			r.Activity.Creating = true;
-			try {
-				r.Activity.CallOnCreate ();
-			} finally {
-				r.Activity.Creating = false;
-			}
+			r.Activity.CallOnCreate ();
 			if (r.Finishing) {
 				Close (r);
 				if (previous != null && !previous.Destroyed && previous == Top ())

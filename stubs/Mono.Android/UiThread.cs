@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.Threading;
 
 namespace Android.StandIn
@@ -91,7 +92,7 @@ namespace Android.StandIn
 						if (stopped)
 							return;
 						if (queue.Count > 0) {
-							var first = FirstKey ();
+							var first = queue.Keys.First ();
 							long wait = first.due - clock.ElapsedMilliseconds;
 							if (wait <= 0) {
 								action = queue [first];
@@ -112,13 +113,6 @@ namespace Android.StandIn
 					Console.Error.WriteLine ("FATAL EXCEPTION on the UI thread: " + ex);
 				}
 			}
-		}
-
-		(long due, long seq) FirstKey ()
-		{
-			foreach (var key in queue.Keys)
-				return key;
-			throw new InvalidOperationException ();
 		}
 	}
 }

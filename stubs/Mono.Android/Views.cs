@@ -47,10 +47,9 @@ namespace Android.Views
 		/// <summary>Drawn when visible, or while an animation shows it.</summary>
 		internal bool Drawn { get { return Visibility == ViewStates.Visible || (Animation != null && Animation.Showing); } }
 
-		internal bool PerformClick ()
+		internal void PerformClick ()
 		{
 			Click?.Invoke (this, EventArgs.Empty);
-			return Click != null;
 		}
 
 		public void SetBackgroundDrawable (Drawable d)
