@@ -99,10 +99,14 @@ namespace AppDemonstrator.Droid
 				
 						bonus = (int)AppDemonstrator.Core.AppDemoManager.CalculateBonusMulti (baseScore, correctAnswers, opponentCorrectAnswers, matchDuration, opponentMatchDuration);
 						totalScore += bonus;				
-						// The player's score is credited only once the opponent's result is known.
+						// The player's score is credited only once the opponent's result is known, and
+						// saved here too, since OnPause has already saved if the player left meanwhile.
 						AppDemonstrator.Core.AppDemoManager.ThisPlayerInfo.Score += totalScore;						
+						AppDemonstrator.Core.AppDemoManager.SavePlayerData ();
 												
 						RunOnUiThread (() => {
+							// OnPause has released the views when the player left before the reply.
+							if (ivTrophy == null) return;
 							tvBonus.Text = "+ " + bonus.ToString ();
 							tvTotalScore.Text = totalScore.ToString ();
 
@@ -129,8 +133,10 @@ namespace AppDemonstrator.Droid
 						bonus = (int)AppDemonstrator.Core.AppDemoManager.CalculateBonusMulti (baseScore, correctAnswers, 0, matchDuration, 9999999);
 						totalScore += bonus;				
 						AppDemonstrator.Core.AppDemoManager.ThisPlayerInfo.Score += totalScore;						
+						AppDemonstrator.Core.AppDemoManager.SavePlayerData ();
 					
 						RunOnUiThread (() => {
+							if (ivTrophy == null) return;
 							tvBonus.Text = "+ " + bonus.ToString ();
 							tvTotalScore.Text = totalScore.ToString ();
 

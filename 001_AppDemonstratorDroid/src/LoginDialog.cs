@@ -76,6 +76,8 @@ namespace AppDemonstrator.Droid
 					//Erfolgreich
 					if (result == 0)
 					{
+						AndHUD.Shared.Dismiss();
+
 						Intent returnIntent = new Intent();
 						// Tells the calling screen that this result came from login, not from
 						// registration.

@@ -46,6 +46,11 @@ namespace AppDemonstrator.Droid
 		/// </summary>
 		bool isCheckingForInvite;
 		bool runInviteCheck;
+		/// <summary>
+		/// Numbers the polling loops. Only the latest one keeps running, so a loop stopped and
+		/// restarted within its delay does not poll beside the new one.
+		/// </summary>
+		int inviteCheckRun;
 
 		bool isPlaying;
 		bool inviteAnswered;
@@ -69,9 +74,9 @@ namespace AppDemonstrator.Droid
 			btnSendInvite.Click += delegate(object sender, EventArgs e) 
 			{
 				// Whitespace-only input and the player's own nickname count as empty. The nickname
-				// is compared before trimming, so a padded copy of one's own name gets through.
+				// is compared trimmed, as it is sent.
 				if(string.IsNullOrEmpty(etNicknameOfOpponent.Text) || string.IsNullOrWhiteSpace(etNicknameOfOpponent.Text) 
-				   || etNicknameOfOpponent.Text.Equals(AppDemoManager.ThisPlayerInfo.Nickname))
+				   || etNicknameOfOpponent.Text.Trim().Equals(AppDemoManager.ThisPlayerInfo.Nickname))
 				{
 					ShowToast("Bitte geben Sie einen Nicknamen ein !");
 					return;
@@ -297,12 +302,13 @@ namespace AppDemonstrator.Droid
 		{
 			runInviteCheck = true;
 			isCheckingForInvite = false;
+			int run = ++inviteCheckRun;
 
-			// Polls every 5 s until runInviteCheck is cleared. Clearing it ends the loop after the
-			// current delay.
+			// Polls every 5 s until runInviteCheck is cleared or a new loop starts. Either ends the
+			// loop after the current delay.
 			System.Threading.Tasks.Task.Factory.StartNew(async () =>
 			{
-				while(runInviteCheck)
+				while(runInviteCheck && run == inviteCheckRun)
 				{	
 					if(!isCheckingForInvite)
 					{

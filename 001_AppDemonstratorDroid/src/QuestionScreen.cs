@@ -210,10 +210,14 @@ namespace AppDemonstrator.Droid
 
                         if (i == 0 && Core.AppDemoManager.SoundOn)
                         {
-                            // Runs on a background task, while StopCountdown and TimeOut release
-                            // this player on the UI thread.
-                            outOfTimeSound = MediaPlayer.Create(this, Resource.Raw.failure_trumpet);
-                            outOfTimeSound.Start();
+                            // Created on the UI thread, where StopCountdown and TimeOut release this
+                            // player, and only while the countdown still runs.
+                            RunOnUiThread(() =>
+                            {
+                                if (!countdownAlive) return;
+                                outOfTimeSound = MediaPlayer.Create(this, Resource.Raw.failure_trumpet);
+                                outOfTimeSound.Start();
+                            });
                         }
                     }
                 });

@@ -43,6 +43,10 @@ namespace AppDemonstrator.Droid
 
 		private bool isPublishing = false;
 		/// <summary>
+		/// Counts the publish requests, so that only the latest one's result is handled.
+		/// </summary>
+		private int publishRun = 0;
+		/// <summary>
 		/// Selects the mode whose figures UpdateStatsBars shows, and is also the index into
 		/// ivStatsButtons, so it must stay within 0..2.
 		/// </summary>
@@ -136,12 +140,13 @@ namespace AppDemonstrator.Droid
 
 					if (AppDemoManager.ThisPlayerInfo.IsRegistered) {
 						isPublishing = true;
+						int run = ++publishRun;
 						pbPublishProgress.Visibility = ViewStates.Visible;
 						NetworkingManager.PublishScore (result => {
 
 							// If the screen was paused after the request started, isPublishing is
-							// already false, so a late result is dropped.
-							if (!isPublishing) return;
+							// already false, or a later publish has started, so a late result is dropped.
+							if (!isPublishing || run != publishRun) return;
 
 							if (result != null) {
 								// A usable reply contains at least one '|' and does not start with
@@ -361,7 +366,7 @@ namespace AppDemonstrator.Droid
 		public static void CopyDatabase (Activity context, bool overwriteIfExists)
 		{
 			string dbDir = DataManager.GetDataDir ();
-			string dest = Path.Combine (dbDir, "appdemo.sqlite");
+			string dest = System.IO.Path.Combine (dbDir, "appdemo.sqlite");
 			CopyFromAssets (context, "appdemo.sqlite", dest);
 		}
 

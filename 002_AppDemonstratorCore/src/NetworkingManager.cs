@@ -203,7 +203,7 @@ namespace AppDemonstrator.Core
 		/// <returns>Set status to online and adds available players to the global list</returns>
 		public static async void Login (Action<int> callback)
 		{
-			int result = 0; // 1: login OK, -1: not logged in, 1: login and has invitation
+			int result = -1; // 1: login OK, -1: not logged in, 1: login and has invitation
 
 			using (var webClient = new MyWebClient() { Timeout = 5000 })
 			{

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using AppDemonstrator.Core;
 using AppDemonstrator.Core.Business;
 using AppDemonstrator.Core.Data;
@@ -96,6 +97,22 @@ namespace AppDemonstrator.Tests
 
 			foreach (Category x in new[] { a, b, c })
 				QuestionDatabase.DeleteCategory (x);
+		}
+
+		[Fact]
+		public void RandomQuestionsAreDrawnFromTheStoredIds_AtMostAllOfThem ()
+		{
+			Category category = NewCategory ("CoreTests Zufall " + Guid.NewGuid ());
+			QuestionBundle bundle = NewBundle (NewTopic (category));
+			// The first of two new questions deleted: the ids no longer run 1..N, and the last is past N.
+			QuestionDatabase.DeleteQuestion (NewQuestion (bundle, 1));
+			NewQuestion (bundle, 2);
+			int[] all = QuestionDatabase.GetAllQuestions ().Select (q => q.Id).OrderBy (i => i).ToArray ();
+
+			Task<List<Question>> more = Task.Run (() => QuestionDatabase.GetRandomQuestions (all.Length + 5));
+			Assert.True (more.Wait (10000), "GetRandomQuestions hangs when asked for more questions than there are");
+			Assert.Equal (all, more.Result.Select (q => q.Id).OrderBy (i => i));
+			QuestionDatabase.DeleteCategory (category);
 		}
 
 		[Fact]

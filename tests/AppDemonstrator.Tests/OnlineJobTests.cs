@@ -171,9 +171,9 @@ namespace AppDemonstrator.Tests
 			Until (() => Device.HudLog.Count (h => h == empty) == 2, "the empty-nickname message twice");
 		}
 
-		// Job 6: this player invites; the other accepts with its question ids; READY decides by time.
-		[Fact]
-		public void Duel_AcceptedInvitePlaysTheOpponentsQuestions_AndReadyGivesTheWinByTime ()
+		/// <summary>This player invites the other, who accepts with its question ids; all are answered right, up to
+		/// the results' wait for the opponent.</summary>
+		static (PlayerInfo me, string other, int otherId) InvitedDuelPlayed ()
 		{
 			var me = StartAs (Nick ("dev"));
 			string other = Nick ("opp");
@@ -188,8 +188,15 @@ namespace AppDemonstrator.Tests
 			SetMessage (otherId, "ACCEPTED_" + string.Join (",", ids));
 			Shows ("== CountdownScreen ==");
 			Play (ids);
-
 			Shows ("Dialog: (progress) \"Warte auf Gegner...\"");
+			return (me, other, otherId);
+		}
+
+		// Job 6: this player invites; the other accepts with its question ids; READY decides by time.
+		[Fact]
+		public void Duel_AcceptedInvitePlaysTheOpponentsQuestions_AndReadyGivesTheWinByTime ()
+		{
+			var (me, other, otherId) = InvitedDuelPlayed ();
 			string ready = MessageOf (me.Id);
 			Assert.StartsWith ("READY_10,", ready);
 			// Same count, the opponent a minute slower: won by time.
@@ -208,6 +215,21 @@ namespace AppDemonstrator.Tests
 			Shows ("tv_statsdialog_correctanswerslabel \"10\"");
 			Shows ("tv_statsdialog_percents \"100%\"");
 			Assert.Equal (other, AppDemoManager.LastPlayer.Last ().Nickname);
+		}
+
+		// Job 6: the player leaves the results before the opponent is done; the late READY still counts and is kept.
+		[Fact]
+		public void Duel_LeavingBeforeTheOpponentIsReady_KeepsTheLateScore ()
+		{
+			var (me, _, otherId) = InvitedDuelPlayed ();
+			MessageOf (me.Id);
+			Device.Back (); // the wait dialog, then the screen
+			Device.Back ();
+			Shows ("== MainScreen ==");
+
+			SetMessage (otherId, "READY_0,1");
+			Until (() => File.ReadAllText (PlayerFile).Contains ("\"Score\":2000"), "the late score saved");
+			Assert.Equal ("== MainScreen ==", Device.Screen ().Split (NL) [0]);
 		}
 
 		// Job 6: an invite arrives and is accepted; the other player goes offline before the end.

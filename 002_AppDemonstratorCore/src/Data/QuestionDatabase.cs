@@ -121,7 +121,9 @@ namespace AppDemonstrator.Core.Data
                 }
                 else
                 {
-                    return me.Insert(item);
+                    // Insert returns the number of rows added; the new id is set on the item.
+                    me.Insert(item);
+                    return item.Id;
                 }
             }
         }
@@ -554,6 +556,9 @@ namespace AppDemonstrator.Core.Data
         {
             lock (locker)
             {
+                // The answers of the temporary questions go first, so none are left behind.
+                me.CreateCommand("DELETE FROM answer WHERE QuestionId IN (SELECT Id FROM question WHERE IsTemp = 1);").ExecuteNonQuery();
+
                 // Raw SQL matches the flag directly, so only rows where IsTemp is stored as 1 are
                 // removed.
                 string query = "DELETE FROM question WHERE IsTemp = 1;";
@@ -636,48 +641,52 @@ namespace AppDemonstrator.Core.Data
         /// <returns>A list of questions.</returns>
         public static List<Question> GetRandomQuestions(int count)
         {
-            // Get the number of questions in the db
-            string query = "SELECT COUNT(*) FROM question;";
-            SQLiteCommand command = me.CreateCommand(query);
-            int numberOfQuestions = command.ExecuteScalar<int>();
-
-            // Determine a list of question ids
-            string idList = "";
-            for (int i = 0; i < count; i++)
+            lock (locker)
             {
-                // Determine a random question nr, while making sure it isn't already in the list of ids
-                int randomNr = Randomizer.RandomNr(1, numberOfQuestions + 1);
-                // The leading comma makes every id in the list sit between two commas. For
-                // example, a list of "12,3," is checked as ",12,3,", where ",3," matches but ",2,"
-                // does not, so 2 is not mistaken for the tail of 12.
-                while (("," + idList).Contains("," + randomNr + ","))
+                // Get the ids of the questions in the db; after deletes they no longer run from 1 to the count
+                string query = "SELECT Id FROM question;";
+                SQLiteCommand command = me.CreateCommand(query);
+                List<int> questionIds = command.ExecuteQueryScalars<int>().ToList();
+                int numberOfQuestions = questionIds.Count;
+
+                // Determine a list of question ids, at most as many as there are
+                string idList = "";
+                for (int i = 0; i < count && i < numberOfQuestions; i++)
                 {
-                    randomNr = Randomizer.RandomNr(1, numberOfQuestions + 1);
+                    // Determine a random question nr, while making sure it isn't already in the list of ids
+                    int randomNr = questionIds[Randomizer.RandomNr(0, numberOfQuestions)];
+                    // The leading comma makes every id in the list sit between two commas. For
+                    // example, a list of "12,3," is checked as ",12,3,", where ",3," matches but ",2,"
+                    // does not, so 2 is not mistaken for the tail of 12.
+                    while (("," + idList).Contains("," + randomNr + ","))
+                    {
+                        randomNr = questionIds[Randomizer.RandomNr(0, numberOfQuestions)];
+                    }
+                    // Each id is stored with a trailing comma so the containment check above always
+                    // has a closing comma to match.
+                    idList += randomNr + ",";
                 }
-                // Each id is stored with a trailing comma so the containment check above always
-                // has a closing comma to match.
-                idList += randomNr + ",";
+
+                // Make sure to cut of last character
+                idList = idList.TrimEnd(',');
+
+                // Create a simple query
+                query = "SELECT * FROM question WHERE id IN ({0});";
+                query = String.Format(query, idList);
+
+                // Setup a command to execute the given query
+                command = me.CreateCommand(query);
+
+                // Execute the command and return the results as a Question list
+                List<Question> questions = command.ExecuteQuery<Question>();
+
+                foreach (Question question in questions)
+                {
+                    // Answers are loaded separately for each returned question.
+                    question.Answers = GetAnswersOfQuestion(question);
+                }
+                return questions;
             }
-
-            // Make sure to cut of last character
-            idList = idList.Substring(0, idList.Length - 1);
-
-            // Create a simple query
-            query = "SELECT * FROM question WHERE id IN ({0});";
-            query = String.Format(query, idList);
-
-            // Setup a command to execute the given query
-            command = me.CreateCommand(query);
-
-            // Execute the command and return the results as a Question list
-            List<Question> questions = command.ExecuteQuery<Question>();
-
-            foreach (Question question in questions)
-            {
-                // Answers are loaded separately for each returned question.
-                question.Answers = GetAnswersOfQuestion(question);
-            }
-            return questions;
         }
 
         /// <summary>
@@ -704,7 +713,7 @@ namespace AppDemonstrator.Core.Data
                 }
 
                 // Make sure to cut of last character
-                topicIds = topicIds.Substring(0, topicIds.Length - 1);
+                topicIds = topicIds.TrimEnd(',');
 
                 // Topic.Id is an int, so only digits and commas go into the query text.
                 query = String.Format(query, topicIds);
