@@ -60,14 +60,12 @@ namespace AppDemonstrator.Droid
             // passed on unchanged to the question screen.
             scaleDown1.AnimationEnd += delegate
             {
-                AppMode appMode = (AppMode)Intent.GetIntExtra("Mode", 0);
-
                 // Informationen für Folge-Activity sammeln
 
                 Intent intent = new Intent(this, typeof(QuestionScreen));
                 // If the caller gave no Init extra, the question screen is told to initialise.
                 intent.PutExtra("Init", Intent.GetBooleanExtra("Init", true));
-                intent.PutExtra("Mode", (int)appMode);
+                intent.PutExtra("Mode", Intent.GetIntExtra("Mode", 0));
                 intent.PutExtra("QuestionIds", Intent.GetIntArrayExtra("QuestionIds"));
 
                 StartActivity(intent);

@@ -56,8 +56,8 @@ namespace AppDemonstrator.Droid
 			// dividing. Example: 7 of 10 correct gives 0.7, shown as 70%.
 			float correctFactor = 0f;
 			if (correctAnswers > 0)
-				correctFactor = (float)correctAnswers / (float)totalQuestions;	
-			baseScore = (int)AppDemonstrator.Core.AppDemoManager.CalculateBaseScore (mode, correctAnswers);			
+				correctFactor = (float)correctAnswers / totalQuestions;	
+			baseScore = AppDemonstrator.Core.AppDemoManager.CalculateBaseScore (mode, correctAnswers);			
 			// The bonus is added on top later. Learn mode never adds one, so its total equals
 			// the base score.
 			totalScore = baseScore;
@@ -97,7 +97,7 @@ namespace AppDemonstrator.Droid
 							return;
 						}
 				
-						bonus = (int)AppDemonstrator.Core.AppDemoManager.CalculateBonusMulti (baseScore, correctAnswers, opponentCorrectAnswers, matchDuration, opponentMatchDuration);
+						bonus = AppDemonstrator.Core.AppDemoManager.CalculateBonusMulti (baseScore, correctAnswers, opponentCorrectAnswers, matchDuration, opponentMatchDuration);
 						totalScore += bonus;				
 						// The player's score is credited only once the opponent's result is known, and
 						// saved here too, since OnPause has already saved if the player left meanwhile.
@@ -130,7 +130,7 @@ namespace AppDemonstrator.Droid
 					} else if (msgBack != null && msgBack.Contains ("ERR_OPPONENT_OFFLINE")) {
 						// An offline opponent is treated as having 0 correct answers and a very
 						// long duration, so this player gets the bonus and the trophy.
-						bonus = (int)AppDemonstrator.Core.AppDemoManager.CalculateBonusMulti (baseScore, correctAnswers, 0, matchDuration, 9999999);
+						bonus = AppDemonstrator.Core.AppDemoManager.CalculateBonusMulti (baseScore, correctAnswers, 0, matchDuration, 9999999);
 						totalScore += bonus;				
 						AppDemonstrator.Core.AppDemoManager.ThisPlayerInfo.Score += totalScore;						
 						AppDemonstrator.Core.AppDemoManager.SavePlayerData ();
@@ -150,7 +150,7 @@ namespace AppDemonstrator.Droid
 					}
 				}, 25, 3);
 			} else if (mode == AppDemonstrator.Core.AppMode.TestSingle) {
-				bonus = (int)AppDemonstrator.Core.AppDemoManager.CalculateBonus (mode, baseScore, correctAnswers);
+				bonus = AppDemonstrator.Core.AppDemoManager.CalculateBonus (mode, baseScore, correctAnswers);
 				totalScore += bonus;				
 				AppDemonstrator.Core.AppDemoManager.ThisPlayerInfo.Score += totalScore;
 			}
@@ -241,8 +241,7 @@ namespace AppDemonstrator.Droid
 				// shown in its place.
 				LinearLayout ivBonusLayout = FindViewById<LinearLayout> (Resource.Id.icBonusLayout);
 				ivBonusLayout.Visibility = ViewStates.Gone;
-				ImageView tvEule = FindViewById<ImageView> (Resource.Id.ivEule);
-				tvEule.Visibility = ViewStates.Visible;
+				ivEule.Visibility = ViewStates.Visible;
 			}
 		}		
 		

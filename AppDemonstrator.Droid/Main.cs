@@ -294,11 +294,9 @@ namespace AppDemonstrator.Droid
 			var btnAccept = FindViewById<Button> (Resource.Id.btnAccept);
 			btnAccept.Click += (sender, e) => 
 			{
-				var cb = FindViewById<CheckBox>(Resource.Id.cbAccept);
-				var accepted = cb.Checked;
 				// Acceptance is saved before opening the main screen, and this screen finishes so
 				// back does not return to it.
-				if(accepted)
+				if(FindViewById<CheckBox>(Resource.Id.cbAccept).Checked)
 				{
 					AppDemoManager.AGBAccepted = true;
 					AppDemoManager.SavePlayerData();

@@ -489,8 +489,7 @@ namespace AppDemonstrator.Droid
             thisQuestionIndex++;
             if (thisQuestionIndex < questions.Count)
             {
-                Context context = this as Context;
-                Intent qIntent = new Intent(context, typeof(QuestionScreen));
+                Intent qIntent = new Intent(this, typeof(QuestionScreen));
 
                 qIntent.PutExtra("NextQuestion", thisQuestionIndex);
                 qIntent.PutExtra("CorrectAnswers", correctAnswers);
@@ -507,8 +506,7 @@ namespace AppDemonstrator.Droid
             {
                 matchEndTime = DateTime.Now;
 
-                Context context = this as Context;
-                Intent evalIntent = new Intent(context, typeof(EvaluationScreen));
+                Intent evalIntent = new Intent(this, typeof(EvaluationScreen));
 
                 evalIntent.PutExtra("Mode", (int)mode);
                 // Elapsed time from the first question's start to now, in milliseconds, cast to

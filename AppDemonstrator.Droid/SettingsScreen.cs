@@ -109,7 +109,7 @@ namespace AppDemonstrator.Droid
         {
             base.OnActivityResult(requestCode, resultCode, data);
             // data is read without a null check, so an Ok result must always come with an intent.
-            if (requestCode == 0 && (int)resultCode == (int)Result.Ok)
+            if (requestCode == 0 && resultCode == Result.Ok)
             {
                 // A missing "Register" extra counts as a registration.
                 if (data.GetBooleanExtra("Register", true))

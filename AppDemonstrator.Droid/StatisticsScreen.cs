@@ -301,7 +301,7 @@ namespace AppDemonstrator.Droid
 			// zero total. Example: 7 correct of 20 gives 0.35, shown as "35%".
 			if (correctAnswers > 0)
 			{
-				ratio = ((float)correctAnswers) / ((float)totalAnswers);
+				ratio = (float)correctAnswers / totalAnswers;
 			}
 
 			tvPercents.Visibility = ViewStates.Invisible;

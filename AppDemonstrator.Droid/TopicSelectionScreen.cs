@@ -41,8 +41,6 @@ namespace AppDemonstrator.Droid
             LinearLayout llMainLayout = FindViewById<LinearLayout>(Resource.Id.llMainLayout);
             llMainLayout.SetBackgroundDrawable(Settings.BG);
 
-            TextView tvLblCategory = FindViewById<TextView>(Resource.Id.tvLabelCategory);
-
             List<Category> categories = TopicManager.GetAllCategories();
 
             lvCategoryList = FindViewById<ListView>(Resource.Id.lvCategory);

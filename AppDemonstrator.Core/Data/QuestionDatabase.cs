@@ -64,9 +64,7 @@ namespace AppDemonstrator.Core.Data
         {
             lock (locker)
             {
-                // The identity Select copies the whole table into a list, with no filtering or
-                // ordering.
-                return me.Table<T>().Select(i => i).ToList();
+                return me.Table<T>().ToList();
             }
         }
 
@@ -340,8 +338,7 @@ namespace AppDemonstrator.Core.Data
         {
             lock (locker)
             {
-                List<Topic> topics = GetItems<Topic>();
-                return topics;
+                return GetItems<Topic>();
             }
         }
 
@@ -466,8 +463,7 @@ namespace AppDemonstrator.Core.Data
         {
             lock (locker)
             {
-                List<QuestionBundle> bundles = GetItems<QuestionBundle>();
-                return bundles;
+                return GetItems<QuestionBundle>();
             }
         }
 
