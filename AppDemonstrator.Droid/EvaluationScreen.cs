@@ -165,14 +165,14 @@ namespace AppDemonstrator.Droid
 				AppDemonstrator.Core.AppDemoManager.StatsTestMulti.TotalCorrectAnswers += correctAnswers;
 			}
 		
-			TextView tvTotalAnswers = FindViewById<TextView> (Resource.Id.tvTotalAnswers);
-			tvTotalAnswers.Text = correctAnswers.ToString ();
+			TextView tvCorrectCount = FindViewById<TextView> (Resource.Id.tvTotalAnswers);
+			tvCorrectCount.Text = correctAnswers.ToString ();
 			// Each value starts hidden and is revealed by its animation's end handler or by the
 			// scale animation timeline below.
-			tvTotalAnswers.Visibility = ViewStates.Invisible;			
-			TextView tvCorrectAnswers = FindViewById<TextView> (Resource.Id.tvCorrectAnswers);
-			tvCorrectAnswers.Text = (totalQuestions - correctAnswers).ToString ();
-			tvCorrectAnswers.Visibility = ViewStates.Invisible;			
+			tvCorrectCount.Visibility = ViewStates.Invisible;			
+			TextView tvWrongCount = FindViewById<TextView> (Resource.Id.tvCorrectAnswers);
+			tvWrongCount.Text = (totalQuestions - correctAnswers).ToString ();
+			tvWrongCount.Visibility = ViewStates.Invisible;			
 			TextView tvPercentage = FindViewById<TextView> (Resource.Id.tvPercentage);
 			tvPercentage.Text = (int)Math.Round (correctFactor * 100) + "%";
 			tvPercentage.Visibility = ViewStates.Invisible;
@@ -201,7 +201,7 @@ namespace AppDemonstrator.Droid
 			scaleBarAnim1.FillAfter = true;			
 			scaleBarAnim1.Interpolator = new DecelerateInterpolator ();
 			scaleBarAnim1.AnimationEnd += (object sender, Animation.AnimationEndEventArgs e) => {
-				tvTotalAnswers.Visibility = ViewStates.Visible;					
+				tvCorrectCount.Visibility = ViewStates.Visible;					
 			};
 			ivBarGreen.StartAnimation (scaleBarAnim1);						
 			
@@ -217,7 +217,7 @@ namespace AppDemonstrator.Droid
 			scaleBarAnim2.FillAfter = true;			
 			scaleBarAnim2.Interpolator = new DecelerateInterpolator ();
 			scaleBarAnim2.AnimationEnd += (object sender, Animation.AnimationEndEventArgs e) => {
-				tvCorrectAnswers.Visibility = ViewStates.Visible;
+				tvWrongCount.Visibility = ViewStates.Visible;
 			};			
 			ivBarRed.StartAnimation (scaleBarAnim2);
 
@@ -239,8 +239,8 @@ namespace AppDemonstrator.Droid
 			} else {		
 				// Learn mode has no score, so the bonus row is removed and the owl image is
 				// shown in its place.
-				LinearLayout ivBonusLayout = FindViewById<LinearLayout> (Resource.Id.icBonusLayout);
-				ivBonusLayout.Visibility = ViewStates.Gone;
+				LinearLayout llBonusLayout = FindViewById<LinearLayout> (Resource.Id.icBonusLayout);
+				llBonusLayout.Visibility = ViewStates.Gone;
 				ivEule.Visibility = ViewStates.Visible;
 			}
 		}		

@@ -133,7 +133,7 @@ namespace AppDemonstrator.Droid
 		EditText etEmail;
 		EditText etPassword;
 
-		Button btnLogin;
+		Button btnRegister;
 
 		protected override void OnCreate (Android.OS.Bundle bundle)
 		{
@@ -154,11 +154,11 @@ namespace AppDemonstrator.Droid
 			TextView tv = FindViewById<TextView>(Resource.Id.tvEmailHint);
 			tv.Visibility = ViewStates.Gone;
 
-			btnLogin = FindViewById<Button> (Resource.Id.btnLogin);
-			btnLogin.Text = "Registrieren";
+			btnRegister = FindViewById<Button> (Resource.Id.btnLogin);
+			btnRegister.Text = "Registrieren";
 			// Player info is only changed after all input checks pass; a failed check leaves it as
 			// it was.
-			btnLogin.Click+= (object sender, EventArgs e) => {
+			btnRegister.Click+= (object sender, EventArgs e) => {
 				if(!this.InputValid()) return;
 				// The HUD is shown with no timeout and is dismissed only once the register
 				// callback runs.
@@ -285,8 +285,8 @@ namespace AppDemonstrator.Droid
 			main.SetBackgroundDrawable (Settings.BG_Dimm);
 
 			// Datenschutz
-			var llPrivacy = FindViewById<TextView> (Resource.Id.tvInfoPrivacy);
-			llPrivacy.Click += (sender, e) => 
+			var tvPrivacy = FindViewById<TextView> (Resource.Id.tvInfoPrivacy);
+			tvPrivacy.Click += (sender, e) => 
 			{
 				StartActivity(typeof(InfoScreen));
 			};

@@ -45,8 +45,7 @@ namespace AppDemonstrator.Droid
 
         ValueAnimator timebarColorAnim;
 
-        bool firstStart = true,
-             stoppedActive = false,
+        bool stoppedActive = false,
              countdownAlive = true,
              transitToNextQuestion = false;
 
@@ -271,8 +270,6 @@ namespace AppDemonstrator.Droid
         protected override void OnResume()
         {
             base.OnResume();
-
-            firstStart = false;
         }
 
         protected override void OnDestroy()

@@ -31,9 +31,9 @@ namespace AppDemonstrator.Droid
             // Player info stays hidden until OnResume finds a registered player.
             FindViewById<LinearLayout>(Resource.Id.linPlayerInfoLayout).Visibility = ViewStates.Gone;
 
-            Button btnDeleteAllPlayerData = FindViewById<Button>(Resource.Id.btnDeleteAllPlayerData);
+            Button btnChangePassword = FindViewById<Button>(Resource.Id.btnDeleteAllPlayerData);
             // Despite its id, this button opens the password change screen.
-            btnDeleteAllPlayerData.Click += (sender, e) =>
+            btnChangePassword.Click += (sender, e) =>
             {
                 StartActivity(typeof(ChangePwdScreen));
                 OverridePendingTransition(Resource.Animation.ScreenTransitionFadeIn, Resource.Animation.ScreenTransitionFadeOut);

@@ -80,17 +80,17 @@ namespace AppDemonstrator.Droid
                     return;
                 }
 
-                List<Topic> randomTopics = new List<Topic>();
+                List<Topic> selectedTopics = new List<Topic>();
                 foreach (Category item in selectedCategories)
                 {
                     List<Topic> topics = TopicManager.GetTopicsOfCategory(item);
-                    randomTopics.AddRange(topics);
+                    selectedTopics.AddRange(topics);
                 }
 
                 // TestSingle (career) rounds get 6 questions and every other mode gets 10, drawn
                 // from all topics of the chosen categories. Duplicate topics are added as they
                 // come.
-                List<Question> questions = QuestionManager.GetRandomQuestions(randomTopics, mode == AppMode.TestSingle ? 6 : 10);
+                List<Question> questions = QuestionManager.GetRandomQuestions(selectedTopics, mode == AppMode.TestSingle ? 6 : 10);
                 int[] questionIds = questions.Select(t => t.Id).ToArray<int>();
 
                 Intent intent = new Intent(this, typeof(QuestionScreen));
