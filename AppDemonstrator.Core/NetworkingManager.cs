@@ -12,15 +12,15 @@ namespace AppDemonstrator.Core
 
 		private static readonly string POST_URL = Environment.GetEnvironmentVariable("APPDEMO_SERVER") ?? "http://203.0.113.10/appdemonstrator/";
 
-		private const int MailErrNoPlayer = -1;
+		public const int MailErrNoPlayer = -1;
 
-		private const int RegisterOk = 0;
-		private const int RegisterErrNickExists = -1;
-		private const int RegisterErrEmailExists = -2;
+		public const int RegisterOk = 0;
+		public const int RegisterErrNickExists = -1;
+		public const int RegisterErrEmailExists = -2;
 
-		private const int SendInviteErrPlayerNotExist = -1;
-		private const int SendInviteErrAlreadyPlaying = -2;
-		private const int SendInviteErrPlayerOffline = -3;
+		public const int SendInviteErrPlayerNotExist = -1;
+		public const int SendInviteErrAlreadyPlaying = -2;
+		public const int SendInviteErrPlayerOffline = -3;
 
 		#endregion
 

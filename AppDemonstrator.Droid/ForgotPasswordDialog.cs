@@ -60,7 +60,7 @@ namespace AppDemonstrator.Droid
 						AndHUD.Shared.ShowSuccessWithStatus(this, "Ihr Passwort wurde an die E-Mail-Adresse gesendet !", MaskType.Black, 
 							TimeSpan.FromSeconds(1.5));
 					}
-					else if(result == -1)
+					else if(result == NetworkingManager.MailErrNoPlayer)
 					{
 						AndHUD.Shared.ShowErrorWithStatus(this, "Ein Spieler mit dieser E-Mail-Adresse ist nicht registriert !", MaskType.Black, 
 							TimeSpan.FromSeconds(1.5));

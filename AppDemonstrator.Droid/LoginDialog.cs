@@ -74,7 +74,7 @@ namespace AppDemonstrator.Droid
 				// e-mail/password combination.
 				NetworkingManager.Register(AppDemoManager.ThisPlayerInfo, false, result => {
 					//Erfolgreich
-					if (result == 0)
+					if (result == NetworkingManager.RegisterOk)
 					{
 						AndHUD.Shared.Dismiss();
 

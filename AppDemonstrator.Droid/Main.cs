@@ -173,7 +173,7 @@ namespace AppDemonstrator.Droid
 
 					// Result 0 is success, -1 a taken nickname, -2 an e-mail already registered;
 					// any other value shows a general failure.
-					if(result == 0)
+					if(result == NetworkingManager.RegisterOk)
 					{
 						var intent = new Intent();
 						intent.PutExtra("Register", true);
@@ -183,11 +183,11 @@ namespace AppDemonstrator.Droid
 
 						Finish();
 					}
-					else if(result == -1)
+					else if(result == NetworkingManager.RegisterErrNickExists)
 					{
 						AndHUD.Shared.ShowErrorWithStatus(this, "Der Nickname ist bereits vergeben !", MaskType.Clear, TimeSpan.FromSeconds(2), null);
 					}
-					else if(result == -2)
+					else if(result == NetworkingManager.RegisterErrEmailExists)
 					{
 						AndHUD.Shared.ShowErrorWithStatus(this, "Die E-Mail-Adresse ist bereits registriert !", MaskType.Clear, TimeSpan.FromSeconds(2), null, null);
 					}

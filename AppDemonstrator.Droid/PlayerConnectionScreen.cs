@@ -148,11 +148,11 @@ namespace AppDemonstrator.Droid
 						// Negative ids are the server's error codes: -1 unknown name, -2 already
 						// playing, -3 offline. Any other value that is not positive is a generic
 						// failure.
-						if(opponentId == -1) 
+						if(opponentId == NetworkingManager.SendInviteErrPlayerNotExist) 
 							ShowToast("Ein Spieler mit diesem Namen existiert nicht !");
-						else if(opponentId == -2)
+						else if(opponentId == NetworkingManager.SendInviteErrAlreadyPlaying)
 							ShowToast("Der Spieler spielt bereits !");
-						else if(opponentId == -3)
+						else if(opponentId == NetworkingManager.SendInviteErrPlayerOffline)
 							ShowToast("Der Spieler ist offline !");
 						else
 							ShowToast("Einladung konnte nicht verschickt werden !");
