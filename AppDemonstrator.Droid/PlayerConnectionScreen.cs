@@ -75,7 +75,7 @@ namespace AppDemonstrator.Droid
 			{
 				// Whitespace-only input and the player's own nickname count as empty. The nickname
 				// is compared trimmed, as it is sent.
-				if(string.IsNullOrEmpty(etNicknameOfOpponent.Text) || string.IsNullOrWhiteSpace(etNicknameOfOpponent.Text) 
+				if(string.IsNullOrWhiteSpace(etNicknameOfOpponent.Text) 
 				   || etNicknameOfOpponent.Text.Trim().Equals(AppDemoManager.ThisPlayerInfo.Nickname))
 				{
 					ShowToast("Bitte geben Sie einen Nicknamen ein !");
