@@ -210,10 +210,11 @@ namespace AppDemonstrator.Droid
                         if (i == 0 && Core.AppDemoManager.SoundOn)
                         {
                             // Created on the UI thread, where StopCountdown and TimeOut release this
-                            // player, and only while the countdown still runs.
+                            // player. Skipped only where an answer, Next or pausing stopped the screen (each
+                            // sets stoppedActive); a time-out does not, and Next or OnPause release it after.
                             RunOnUiThread(() =>
                             {
-                                if (!countdownAlive) return;
+                                if (stoppedActive) return;
                                 outOfTimeSound = MediaPlayer.Create(this, Resource.Raw.failure_trumpet);
                                 outOfTimeSound.Start();
                             });

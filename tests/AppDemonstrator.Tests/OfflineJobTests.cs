@@ -290,7 +290,7 @@ namespace AppDemonstrator.Tests
 			Assert.Equal ("", Line ("btnFiftyFifty", s));
 			Assert.Equal (1, AppDemoManager.StatsTestSingle.TotalAnswers);
 
-			Device.Wait (200); // a time-out sound still on its way
+			Shows ("failure_trumpet", 2000);
 			Device.Tap ("btnNext");
 			Answer (false);
 			int sounds = Device.Sounds.Count;

@@ -22,6 +22,10 @@ namespace AppDemonstrator.Tests
 			Directory.CreateDirectory (home);
 			Environment.SetEnvironmentVariable ("HOME", home);
 
+			// The test thread and the test host's socket loop block two pool threads, which on two cores
+			// leaves the app's countdown loop waiting for a new pool thread; a phone has no such wait.
+			System.Threading.ThreadPool.SetMinThreads (16, 16);
+
 			// The question database is in place before anything opens it, as after the app's first start:
 			// the connection stays open across the app starts of the tests, which copy the same file over it.
 			using (Stream asset = typeof (AppDemonstrator.Droid.MainApp).Assembly.GetManifestResourceStream ("Assets/appdemo.sqlite"))
